@@ -1,0 +1,9 @@
+namespace Configure_Fennovik_License_Server.Utilities
+{
+    public enum LogMessageType
+    {
+        INFO,
+        WARNING,
+        ERROR
+    }
+}
