@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using Configure_Fennovik_License_Server;
 using Configure_Fennovik_License_Server.Utilities;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BeltaVio.Tests
 {
     /// <summary>
@@ -53,6 +55,7 @@ namespace BeltaVio.Tests
         public readonly List<string> Dialogs = new List<string>();
         public readonly Queue<string> Answers = new Queue<string>();
         private readonly Timer timer = new Timer { Interval = 100 };
+        private readonly HashSet<Form> answered = new HashSet<Form>();
 
         public App(params string[] settings)
         {
@@ -120,16 +123,28 @@ namespace BeltaVio.Tests
 
         private void AnswerDialogs()
         {
-            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !answered.Contains(f)).ToList())
             {
+                answered.Add(dialog);
                 FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 Dialogs.Add(dialog.Text + ": " + (text != null ? text.GetValue(dialog) : string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text))));
                 string answer = Answers.Count > 0 ? Answers.Dequeue() : null;
+                // A file or folder dialog is answered with a path and its first button.
+                Control name = AllControls(dialog).Where(c => c.GetType() == typeof(ComboBox) || c is TextBox).OrderBy(c => c.Top).FirstOrDefault();
+                if (answer != null && answer.StartsWith("/") && name != null)
+                {
+                    name.Text = answer;
+                    answer = AllControls(dialog).OfType<Button>().Any(b => b.Text == "Open") ? "Open" : "OK";
+                }
                 Button button = AllControls(dialog).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == answer);
-                if (button != null)
-                    button.PerformClick();
-                else
-                    dialog.Close();
+                // After this tick, so that a dialog the answer opens is answered by the next ones.
+                dialog.BeginInvoke(new Action(() =>
+                {
+                    if (button != null)
+                        button.PerformClick();
+                    else
+                        dialog.Close();
+                }));
             }
         }
 
