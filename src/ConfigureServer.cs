@@ -281,7 +281,8 @@ namespace Configure_Fennovik_License_Server
             // new key. The arguments look like: -e "C:\App\lmgrd.exe" -l "+C:\Logs\s.log" -n
             // "<service name>" -k "-local -x lmdown". The -k text matches the options StartProcess
             // passes to lmgrd.
-            string installsCmd = "\"" + System.Windows.Forms.Application.StartupPath + @"\installs.exe" + "\"";
+            // Unquoted: Process.Start quotes the file name itself, and Mono does not take quotes in it.
+            string installsCmd = System.Windows.Forms.Application.StartupPath + @"\installs.exe";
             string installsCmdArgs = "";
             installsCmdArgs += " -e \"" + System.Windows.Forms.Application.StartupPath + @"\lmgrd.exe" + "\""; //double quotes required by installs.exe
 
@@ -574,7 +575,7 @@ namespace Configure_Fennovik_License_Server
             {
                 license_files += (String)lbLicenseFiles.Items[lbLicenseFiles.Items.Count - 1];
             }
-            String lmgrdCmd = "\"" + System.Windows.Forms.Application.StartupPath + @"\lmgrd" + "\"";
+            String lmgrdCmd = System.Windows.Forms.Application.StartupPath + @"\lmgrd";
             String lmgrdCmdArgs = "";
 
             if (configFileAccess_.getAttribute(ConfigNames.append_flex_log) == "True")

@@ -17,10 +17,17 @@ namespace BeltaVio.Tests
     /// </summary>
     static class Machine
     {
-        public static readonly string Root = Path.Combine(Path.GetTempPath(), "beltavio-tests-" + Guid.NewGuid().ToString("N"));
+        public static readonly string Root = Path.Combine(Path.GetTempPath(), "bv" + Guid.NewGuid().ToString("N").Substring(0, 8));
+
+        // Application.StartupPath, where the program finds lmgrd, lmutil, installs.exe and its
+        // kernel32, is the folder of the process's first argument: under the test host, Mono's
+        // is made BeltaVio.exe in the test output, beside the stand-ins.
+        [System.Runtime.InteropServices.DllImport("__Internal")]
+        static extern int mono_runtime_set_main_args(int argc, string[] argv);
 
         static Machine()
         {
+            mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BeltaVio.exe") });
             Directory.CreateDirectory(Root);
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
             Environment.SetEnvironmentVariable("HOME", Root);
@@ -28,7 +35,7 @@ namespace BeltaVio.Tests
 
         public static string NewFolder()
         {
-            string folder = Path.Combine(Root, Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Root, Guid.NewGuid().ToString("N").Substring(0, 8));
             Directory.CreateDirectory(folder);
             return folder;
         }
@@ -127,7 +134,7 @@ namespace BeltaVio.Tests
             {
                 answered.Add(dialog);
                 FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                Dialogs.Add(dialog.Text + ": " + (text != null ? text.GetValue(dialog) : string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text))));
+                Dialogs.Add(dialog.Text + ": " + (text != null ? text.GetValue(dialog) : string.Join(" ", AllControls(dialog).Select(c => c.Text))));
                 string answer = Answers.Count > 0 ? Answers.Dequeue() : null;
                 // A file or folder dialog is answered with a path and its first button.
                 Control name = AllControls(dialog).Where(c => c.GetType() == typeof(ComboBox) || c is TextBox).OrderBy(c => c.Top).FirstOrDefault();

@@ -115,14 +115,17 @@ static class Program
 
     static void StartDaemon()
     {
-        string path = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), licenses.Daemon + ".exe");
-        if (licenses.Daemon == "" || !File.Exists(path))
+        string folder = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+        string path = new[] { "", ".exe" }.Select(ext => Path.Combine(folder, licenses.Daemon + ext)).FirstOrDefault(File.Exists);
+        if (licenses.Daemon == "" || path == null)
         {
-            Flex.Log(log, "lmgrd", "Started " + licenses.Daemon + ": cannot find vendor daemon " + path);
+            Flex.Log(log, "lmgrd", "Started " + licenses.Daemon + ": cannot find vendor daemon " + Path.Combine(folder, licenses.Daemon));
             return;
         }
         Flex.Log(log, "lmgrd", "Starting vendor daemons ...");
-        daemon = Process.Start(new ProcessStartInfo(path, "\"" + log + "\" \"" + licenseSpec + "\"") { UseShellExecute = false });
+        // The daemon is native: it gets the paths with this system's separator.
+        string args = "\"" + log + "\" \"" + licenseSpec + "\"";
+        daemon = Process.Start(new ProcessStartInfo(path, args.Replace('\\', Path.DirectorySeparatorChar)) { UseShellExecute = false });
         Flex.Log(log, "lmgrd", "Started " + licenses.Daemon + " (pid " + daemon.Id + ")");
     }
 }

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BeltaVio.Tests
+{
+    public class LocalServerTests
+    {
+        static readonly string Later = DateTime.Today.AddYears(1).ToString("d-MMM-yyyy");
+
+        [Fact]
+        public void ProcessStartsShowsStatusRereadsAndStops()
+        {
+            using (var app = new App())
+            {
+                string license = Machine.LicenseFile(app.Folder, "local.lic", "SERVER localhost ANY 27011", "VENDOR slbsls", "FEATURE Petrel slbsls 1.0 " + Later + " 4");
+                app.Answers.Enqueue(license);
+                app.Click("btnAddLicenseFile_Click");
+                app.Answers.Enqueue("OK");
+                app.Click("btnStartService_Click");
+                Assert.True(App.WaitFor(() => app.Messages.Contains("process started"), 30), app.Messages);
+                Assert.True(app.Get<Button>("btnStopService").Enabled);
+
+                app.Get<ListBox>("lbLicensePaths").Items.Add("27001@elsewhere");
+                app.Click("btnStatus_Click");
+                string status = app.Dialogs.Last();
+                Assert.Contains("slbsls: UP", status);
+                Assert.Contains("Users of Petrel:  (Total of 4 licenses issued;  Total of 0 licenses in use)", status);
+                Assert.Contains("Error getting status for 27001@elsewhere: Cannot connect to license server system", status);
+                Assert.Contains("This license can be checked out", status);
+
+                File.AppendAllText(license, "INCREMENT Techlog slbsls 1.0 permanent 2\n");
+                app.Click("btnRestartService_Click");
+                Assert.True(App.WaitFor(() => File.ReadAllText(app.Folder + "/dbg.log").Contains("(lmgrd) Rereading"), 10));
+                app.Click("btnStatus_Click");
+                Assert.Contains("Users of Techlog:  (Total of 2 licenses issued", app.Dialogs.Last());
+
+                app.Click("btnStopService_Click");
+                Assert.Contains("INFO: Process Stopped", app.Messages);
+                Assert.True(app.Get<Button>("btnStartService").Enabled);
+                Assert.Empty(System.Diagnostics.Process.GetProcessesByName("slbsls"));
+                string log = File.ReadAllText(app.Folder + "/dbg.log");
+                Assert.Contains("(lmgrd) FlexNet Licensing (lmgrd stand-in) started", log);
+                Assert.Contains("(slbsls) FEATURE Petrel version 1.0: 4 license(s)", log);
+            }
+        }
+    }
+}
