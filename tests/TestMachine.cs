@@ -31,6 +31,7 @@ namespace BeltaVio.Tests
             Directory.CreateDirectory(Root);
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
             Environment.SetEnvironmentVariable("HOME", Root);
+            Environment.SetEnvironmentVariable("SystemRoot", Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/InstallUtil/SystemRoot")));
         }
 
         public static string NewFolder()
@@ -134,7 +135,7 @@ namespace BeltaVio.Tests
             {
                 answered.Add(dialog);
                 FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                Dialogs.Add(dialog.Text + ": " + (text != null ? text.GetValue(dialog) : string.Join(" ", AllControls(dialog).Select(c => c.Text))));
+                Dialogs.Add(dialog.Text + ": " + (text != null ? text.GetValue(dialog) : string.Join(" ", AllControls(dialog).Select(c => c is ListBox ? string.Join("\n", ((ListBox)c).Items.Cast<object>()) : c.Text))));
                 string answer = Answers.Count > 0 ? Answers.Dequeue() : null;
                 // A file or folder dialog is answered with a path and its first button.
                 Control name = AllControls(dialog).Where(c => c.GetType() == typeof(ComboBox) || c is TextBox).OrderBy(c => c.Top).FirstOrDefault();

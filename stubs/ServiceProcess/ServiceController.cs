@@ -3,6 +3,9 @@
 // HKLM\SYSTEM\CurrentControlSet\Services\<name> holds an ImagePath. Start runs that program with
 // the service's name and records its process id in the key, so that any process asking later sees
 // it Running while that process lives. Only the members BeltaVio uses.
+// Mono's registry keeps each process's view in memory and writes it back whole, so the values the
+// installs stand-in would write from its own process are lost; it leaves them as requests instead,
+// which every ServiceController applies in the tool's process before it looks at a service.
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -34,6 +37,27 @@ namespace System.ServiceProcess
         public ServiceController(string name)
         {
             this.name = name;
+            ApplyRequests();
+        }
+
+        /// <summary>Makes the registry changes that installs left, oldest first.</summary>
+        public static void ApplyRequests()
+        {
+            string folder = Path.Combine(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") ?? "/etc/mono/registry", "service-requests");
+            if (!Directory.Exists(folder))
+                return;
+            foreach (string requests in Directory.GetFiles(folder).OrderBy(f => f))
+            {
+                foreach (string[] request in File.ReadAllLines(requests).Select(l => l.Split('\t')))
+                {
+                    if (request[0] == "DELETE")
+                        Registry.LocalMachine.DeleteSubKeyTree(request[1], false);
+                    else
+                        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(request[1]))
+                            key.SetValue(request[2], request[3]);
+                }
+                File.Delete(requests);
+            }
         }
 
         public ServiceControllerStatus Status
@@ -55,6 +79,10 @@ namespace System.ServiceProcess
                     throw new InvalidOperationException("Cannot start service " + name + ": the service is disabled.");
                 if (IsAlive(key.GetValue("ProcessId")))
                     throw new InvalidOperationException("Cannot start service " + name + ": an instance is already running.");
+                // The service reads its settings from the registry files: this process's changes go there first.
+                using (RegistryKey flex = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\FLEXlm License Manager\" + name))
+                    if (flex != null)
+                        flex.Flush();
                 Process p = Process.Start(new ProcessStartInfo((string)key.GetValue("ImagePath"), "\"" + name + "\"") { UseShellExecute = false });
                 key.SetValue("ProcessId", p.Id);
                 key.Flush();

@@ -2,11 +2,13 @@
 //   installs -e "<lmgrd.exe>" -l "[+]<log>" -n "<name>" -k "<lmgrd options>"   registers a service
 //   installs -r -n "<name>"                                                    removes it
 // A service is its key under HKLM\SOFTWARE\FLEXlm License Manager (Lmgrd, LMGRD_LOG_FILE,
-// cmdlineparams) and its key under HKLM\SYSTEM\CurrentControlSet\Services (ImagePath), which the
-// service manager's stand-in reads.
+// cmdlineparams) and its key under HKLM\SYSTEM\CurrentControlSet\Services (ImagePath). Mono's
+// registry keeps each process's view in memory and writes it back whole, so a value another
+// process writes is lost; installs therefore hands its changes to the service manager's stand-in,
+// which makes them in the tool's own process (ServiceController.ApplyRequests).
 using System;
 using System.Collections.Generic;
-using Microsoft.Win32;
+using System.IO;
 
 static class Program
 {
@@ -34,10 +36,12 @@ static class Program
             Console.WriteLine("usage: installs -e lmgrd -l log -n name -k options | installs -r -n name");
             return 1;
         }
+        string folder = Path.Combine(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") ?? "/etc/mono/registry", "service-requests");
+        Directory.CreateDirectory(folder);
+        string requests = Path.Combine(folder, DateTime.UtcNow.Ticks + "-" + Guid.NewGuid().ToString("N"));
         if (options.ContainsKey("-r"))
         {
-            Registry.LocalMachine.DeleteSubKeyTree(FlexKey + name, false);
-            Registry.LocalMachine.DeleteSubKeyTree(ServicesKey + name, false);
+            File.WriteAllLines(requests, new[] { "DELETE\t" + FlexKey + name, "DELETE\t" + ServicesKey + name });
             Console.WriteLine("Removed service " + name);
             return 0;
         }
@@ -47,14 +51,13 @@ static class Program
             Console.WriteLine("installs: -e <lmgrd> is required");
             return 1;
         }
-        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(FlexKey + name))
+        File.WriteAllLines(requests, new[]
         {
-            key.SetValue("Lmgrd", lmgrd);
-            key.SetValue("LMGRD_LOG_FILE", options.ContainsKey("-l") ? options["-l"] : "");
-            key.SetValue("cmdlineparams", options.ContainsKey("-k") ? options["-k"] : "");
-        }
-        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ServicesKey + name))
-            key.SetValue("ImagePath", lmgrd);
+            "SET\t" + FlexKey + name + "\tLmgrd\t" + lmgrd,
+            "SET\t" + FlexKey + name + "\tLMGRD_LOG_FILE\t" + (options.ContainsKey("-l") ? options["-l"] : ""),
+            "SET\t" + FlexKey + name + "\tcmdlineparams\t" + (options.ContainsKey("-k") ? options["-k"] : ""),
+            "SET\t" + ServicesKey + name + "\tImagePath\t" + lmgrd
+        });
         Console.WriteLine("Installed service " + name + " running " + lmgrd);
         return 0;
     }
