@@ -56,7 +56,7 @@ namespace BeltaVio.Tests
     /// </summary>
     class App : IDisposable
     {
-        public readonly string Folder = Machine.NewFolder();
+        public readonly string Folder;
         public readonly ConfigFileAccess Config;
         public readonly Logger Log;
         public readonly ConfigureServer Form;
@@ -65,8 +65,18 @@ namespace BeltaVio.Tests
         private readonly Timer timer = new Timer { Interval = 100 };
         private readonly HashSet<Form> answered = new HashSet<Form>();
 
-        public App(params string[] settings)
+        public App(params string[] settings) : this(Machine.NewFolder(), settings)
         {
+        }
+
+        /// <summary>The next start, on the settings the previous one left.</summary>
+        public App(App previous) : this(previous.Folder, new string[0])
+        {
+        }
+
+        private App(string folder, string[] settings)
+        {
+            Folder = folder;
             Config = new ConfigFileAccess(Folder + @"\Config.xml");
             Config.setAttribute(ConfigNames.diag_file_loc, Folder);
             Config.setAttribute(ConfigNames.dbg_file_name, Folder + @"\dbg.log");
