@@ -129,7 +129,8 @@ namespace Configure_Fennovik_License_Server
             else
             {
                 string portNum = userport.getPortNum();
-                foreach (Entry server in servers)
+                // Last first: a continued line joined into one moves the lines after it.
+                foreach (Entry server in Enumerable.Reverse(servers))
                 {
                     List<string> fields = server.Fields.Take(3).ToList();
                     if (portNum != "0")

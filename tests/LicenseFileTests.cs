@@ -64,7 +64,7 @@ namespace BeltaVio.Tests
         {
             using (var app = new App())
             {
-                string path = Add(app, Machine.LicenseFile(app.Folder, "triad.lic", "SERVER localhost ANY 27005", "SERVER b ANY 27005", "SERVER c ANY 27005 HEARTBEAT=1", "VENDOR slbsls"));
+                string path = Add(app, Machine.LicenseFile(app.Folder, "triad.lic", "SERVER localhost ANY \\", "  27005", "SERVER b ANY 27005", "SERVER c ANY 27005 HEARTBEAT=1", "VENDOR slbsls"));
                 app.Get<TextBox>("tbPortNum").Text = "27010";
                 app.Click("btnApply_Click");
 
