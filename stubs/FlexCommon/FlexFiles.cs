@@ -1,5 +1,5 @@
-// Shared by the stand-ins for FlexNet's lmgrd, vendor daemon and lmutil: reading license files,
-// writing FlexNet-style debug log lines and the line protocol between lmutil and lmgrd.
+// Shared by the stand-ins for FlexNet's lmgrd and lmutil: reading license files, writing
+// FlexNet-style debug log lines and the line protocol between lmutil and lmgrd.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,10 +19,9 @@ namespace FlexStandIn
         {
             get
             {
+                // permanent, 0 and a year of 0 are no date and never expire.
                 DateTime date;
-                return Expiry != "0" && !Expiry.Equals("permanent", StringComparison.OrdinalIgnoreCase) && !Expiry.EndsWith("-0")
-                    && DateTime.TryParseExact(Expiry, "d-MMM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out date)
-                    && date < DateTime.Today;
+                return DateTime.TryParseExact(Expiry, "d-MMM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out date) && date < DateTime.Today;
             }
         }
     }
@@ -79,7 +78,8 @@ namespace FlexStandIn
 
     static class Flex
     {
-        public const int FirstDefaultPort = 27000, LastDefaultPort = 27009;
+        /// <summary>The ports tried when a license names none: 27000 to 27009.</summary>
+        public static readonly int[] DefaultPorts = Enumerable.Range(27000, 10).ToArray();
 
         /// <summary>Appends "HH:MM:SS (who) text" to the debug log; several processes share it.</summary>
         public static void Log(string log, string who, string text)
@@ -117,7 +117,7 @@ namespace FlexStandIn
             string host = at < 0 ? server : server.Substring(at + 1);
             int port;
             IEnumerable<int> ports = at > 0 && int.TryParse(server.Substring(0, at), out port)
-                ? new[] { port } : Enumerable.Range(FirstDefaultPort, LastDefaultPort - FirstDefaultPort + 1);
+                ? new[] { port } : DefaultPorts;
             if (!IsThisMachine(host))
                 return null;
             foreach (int p in ports)

@@ -40,13 +40,18 @@ namespace System.ServiceProcess
             ApplyRequests();
         }
 
+        /// <summary>Where installs leaves its registry changes: beside Mono's machine registry.</summary>
+        public static string RequestsFolder
+        {
+            get { return Path.Combine(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") ?? "/etc/mono/registry", "service-requests"); }
+        }
+
         /// <summary>Makes the registry changes that installs left, oldest first.</summary>
         public static void ApplyRequests()
         {
-            string folder = Path.Combine(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") ?? "/etc/mono/registry", "service-requests");
-            if (!Directory.Exists(folder))
+            if (!Directory.Exists(RequestsFolder))
                 return;
-            foreach (string requests in Directory.GetFiles(folder).OrderBy(f => f))
+            foreach (string requests in Directory.GetFiles(RequestsFolder).OrderBy(f => f))
             {
                 foreach (string[] request in File.ReadAllLines(requests).Select(l => l.Split('\t')))
                 {

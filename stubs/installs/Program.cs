@@ -36,6 +36,8 @@ static class Program
             Console.WriteLine("usage: installs -e lmgrd -l log -n name -k options | installs -r -n name");
             return 1;
         }
+        // ServiceController.RequestsFolder; not referenced, since the tool starts installs by a path
+        // with a '\', from which Mono finds no assembly beside it.
         string folder = Path.Combine(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") ?? "/etc/mono/registry", "service-requests");
         Directory.CreateDirectory(folder);
         string requests = Path.Combine(folder, DateTime.UtcNow.Ticks + "-" + Guid.NewGuid().ToString("N"));

@@ -97,7 +97,7 @@ static class Program
 
     static TcpListener Listen(int port)
     {
-        IEnumerable<int> ports = port != 0 ? new[] { port } : Enumerable.Range(Flex.FirstDefaultPort, Flex.LastDefaultPort - Flex.FirstDefaultPort + 1);
+        IEnumerable<int> ports = port != 0 ? new[] { port } : Flex.DefaultPorts;
         foreach (int p in ports)
         {
             try
