@@ -304,8 +304,8 @@ namespace Configure_Fennovik_License_Server
                 userconfig.setAttribute(ConfigNames.file_location_type, "folder");
             }
 
-            //closedown
-            this.callingform.configfilechgs();
+            //closedown: the calling form applies the changes once this dialog has closed
+            this.DialogResult = DialogResult.OK;
             this.Close();
         }
 

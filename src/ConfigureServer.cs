@@ -1734,7 +1734,7 @@ namespace Configure_Fennovik_License_Server
                 // The target has no directory part, so MoveTo resolves it against the process's
                 // current directory.
                 fi.MoveTo(gg + t + ".BAK");
-                logger_.AppendLogEntry(LogMessageType.INFO, "The backup of this file is called : " + gg + ".BAK");
+                logger_.AppendLogEntry(LogMessageType.INFO, "The backup of this file is called : " + gg + t + ".BAK");
 
                 System.IO.StreamWriter sw4 = System.IO.File.CreateText(fn);
                 sw4.Write(s.ToString());
@@ -3245,7 +3245,12 @@ namespace Configure_Fennovik_License_Server
             }
 
             AdvancedOptions advancedOptions = new AdvancedOptions(configFileAccess_, this, btnAddLicenseFile.Enabled, listoflicensefiles);
-            advancedOptions.ShowDialog();
+            // Applied after the dialog has closed: while it is open, Mono reports this form's
+            // controls as disabled, and configfilechgs reads btnAddLicenseFile.Enabled.
+            if (advancedOptions.ShowDialog() == DialogResult.OK)
+            {
+                configfilechgs();
+            }
         }
 
         //opens manage flex services window

@@ -182,7 +182,8 @@ namespace Configure_Fennovik_License_Server
         private void btnDetails_Click(object sender, EventArgs e)
         {
             String service_name_ = "";
-            service_name_ = lbFlexServices.GetItemText(lbFlexServices.SelectedItem);
+            // With nothing selected, .NET's GetItemText(null) gives "" but Mono's throws.
+            service_name_ = lbFlexServices.GetItemText(lbFlexServices.SelectedItem ?? "");
 
             if (service_name_ != "")
             {

@@ -102,7 +102,6 @@ namespace Configure_Fennovik_License_Server
             // 
             // panel1
             // 
-            this.panel1.AutoSize = true;
             this.panel1.Controls.Add(this.btnAnalyze);
             this.panel1.Controls.Add(this.tbfind);
             this.panel1.Controls.Add(this.btnOpenflexlog);

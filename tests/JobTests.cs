@@ -101,6 +101,9 @@ namespace BeltaVio.Tests
                 Assert.Equal(app.Folder + "/new.log", app.Config.getAttribute(ConfigNames.dbg_file_name));
                 Assert.Equal("27050", app.Config.getAttribute(ConfigNames.vendor_port_number));
                 Assert.True(File.Exists(app.Folder + "/new.log"));
+                // The main window follows once the dialog it opens has closed with OK.
+                app.Answers.Enqueue("OK");
+                app.Click("advancedToolStripMenuItem_Click");
                 Assert.Equal("Add license folder...", app.Get<Button>("btnAddLicenseFile").Text);
                 Assert.Equal("All license servers for LM_LICENSE_FILE", app.Get<GroupBox>("gbEnvironmentControl").Text);
             }
@@ -167,14 +170,14 @@ namespace BeltaVio.Tests
             {
                 using (var app = new App())
                 {
-                    Assert.Contains(license.ToLower(), app.Items("lbLicenseFiles"));
+                    Assert.Contains(license, app.Items("lbLicenseFiles"));
                     app.Answers.Enqueue("OK");
                     app.Click("btnStartService_Click");
                     Assert.True(App.WaitFor(() => app.Messages.Contains("process started"), 30), app.Messages);
                     Assert.Contains("SET LM_LICENSE_FILE=27013@localhost;27000@remote;", File.ReadAllText(ecl + "/$eclrc.bat"));
                     app.Click("btnStopService_Click");
-                    // Repl names the copy after the path's last '\'-free part, here the whole Windows-style path.
-                    Assert.Single(Directory.GetFiles(ecl, "*eclrc-*.BAK").Concat(Directory.GetFiles(Environment.CurrentDirectory, "$eclrc-*.BAK")));
+                    string backup = app.Messages.Split('\n').Single(l => l.Contains("The backup of this file is called : ")).Split(new[] { " : " }, StringSplitOptions.None)[1].Trim();
+                    Assert.True(File.Exists(backup), backup);
                 }
             }
             finally

@@ -42,6 +42,20 @@ namespace BeltaVio.Tests
         }
 
         [Fact]
+        public void TheStatusWindowShowsFindCopyAndClose()
+        {
+            using (var app = new App())
+            using (var status = new ShowDiag(app.Log, app.Config, "status"))
+            {
+                status.Show();
+                App.Pump(100);
+                var panel = (Panel)App.Field(status, "panel1");
+                foreach (string name in new[] { "tbfind", "btnfind", "btnCopy", "btnOpenflexlog", "ExitButton" })
+                    Assert.InRange(((Control)App.Field(status, name)).Bottom, 1, panel.Height);
+            }
+        }
+
+        [Fact]
         public void TheWarningIsSkippedOnceToldAndCancelStopsTheAnalysis()
         {
             using (var app = new App("analyze_log_warning", "True", "analyze_logs", "False"))
