@@ -146,7 +146,7 @@ namespace Configure_Fennovik_License_Server
                 // path. "+C:\Logs\server.log" gives "C:\Logs\server.log" and then the directory
                 // "C:\Logs".
                 String logfile_path_name = logfile_path_name_object.ToString().TrimStart('+');
-                String parent_directory = logfile_path_name.Remove(logfile_path_name.LastIndexOf(@"\"));
+                String parent_directory = logfile_path_name.Remove(logfile_path_name.LastIndexOfAny(new[] { '\\', '/' }));
 
                 SecurityIdentifier serviceToUserAuthenticationIdentity = new SecurityIdentifier(WellKnownSidType.LocalServiceSid, null);
                 SecurityIdentifier localUserAuthenticationIdentity = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
@@ -189,14 +189,14 @@ namespace Configure_Fennovik_License_Server
                         FileSystem.AddAccessRulesToAllFilesInDirectory(license_file, serviceToUserAuthenticationIdentity, FileSystemRights.Read);
 
                         // Also need to add access to parent directory of license file directory for license file directory to be visible
-                        FileSystem.AddAccessRulesToDirectory(license_file.Remove(license_file.LastIndexOf(@"\")), serviceToUserAuthenticationIdentity, FileSystemRights.Read);
+                        FileSystem.AddAccessRulesToDirectory(license_file.Remove(license_file.LastIndexOfAny(new[] { '\\', '/' })), serviceToUserAuthenticationIdentity, FileSystemRights.Read);
                     }
                     else
                     {
                         FileSystem.AddAccessRulesToFile(license_file, serviceToUserAuthenticationIdentity, FileSystemRights.Read);
 
                         // Also need to add access to directory of license file for file to be visible
-                        FileSystem.AddAccessRulesToDirectory(license_file.Remove(license_file.LastIndexOf(@"\")), serviceToUserAuthenticationIdentity, FileSystemRights.Read);
+                        FileSystem.AddAccessRulesToDirectory(license_file.Remove(license_file.LastIndexOfAny(new[] { '\\', '/' })), serviceToUserAuthenticationIdentity, FileSystemRights.Read);
                     }
                 }
             }
@@ -1055,12 +1055,9 @@ namespace Configure_Fennovik_License_Server
                             value = readLicFile(files[i], "False");
                             if (value != null)
                             {
-                                // File-mode entries are kept lower-case;
-                                // btnRemoveLicenseFile_Click relies on this when matching against
-                                // listoflicensefiles.
-                                value = value.ToLower();
-
-                                if (!lbLicenseFiles.Items.Contains(value))
+                                // File-mode entries keep their case; FindStringExact matches
+                                // them ignoring case, as btnRemoveLicenseFile_Click does.
+                                if (lbLicenseFiles.FindStringExact(value) == ListBox.NoMatches)
                                 {
                                     lbLicenseFiles.Items.Add(value);
                                 }
@@ -1396,7 +1393,6 @@ namespace Configure_Fennovik_License_Server
                             value = readLicFile(all_values[i], "False");
                             if (value != null)
                             {
-                                value = value.ToLower();
                                 //write license urls to environment for user 
                                 if (userport.getPortNum() == "0")
                                 {
@@ -1412,7 +1408,7 @@ namespace Configure_Fennovik_License_Server
                                     eclrc_chg_ = true;
                                 }
 
-                                if (!lbLicenseFiles.Items.Contains(value))
+                                if (lbLicenseFiles.FindStringExact(value) == ListBox.NoMatches)
                                 {
                                     license_files_changed_ = true;
                                     lbLicenseFiles.Items.Add(value);
@@ -1548,7 +1544,7 @@ namespace Configure_Fennovik_License_Server
                                                     if (lic_files[j].Length != 0)
                                                     {
                                                         readLicFile(lic_files[j], "False");
-                                                        if (!lbLicenseFiles.Items.Contains(lic_files[j].ToLower()))
+                                                        if (lbLicenseFiles.FindStringExact(lic_files[j]) == ListBox.NoMatches)
                                                         {
                                                             lbLicenseFiles.Items.Add(lic_files[j]);
                                                         }
@@ -2346,7 +2342,7 @@ namespace Configure_Fennovik_License_Server
             }
 
             string timestamp = DateTime.Now.ToString("yyyy.MM.dd.HH.mm.ss");
-            resulting_license_file_name = resulting_license_file_name.Replace(resulting_license_file_name.Substring(resulting_license_file_name.LastIndexOf("\\")), "\\Combined_Licenses_" + timestamp + ".lic");
+            resulting_license_file_name = resulting_license_file_name.Replace(resulting_license_file_name.Substring(resulting_license_file_name.LastIndexOfAny(new[] { '\\', '/' })), "\\Combined_Licenses_" + timestamp + ".lic");
             // Opened with append set, so an existing file of the same name would be extended
             // rather than replaced.
             var writer = new StreamWriter(resulting_license_file_name, true);
@@ -2495,9 +2491,9 @@ namespace Configure_Fennovik_License_Server
             string value = "";
 
             // File mode: several files at once, each validated with the check_hostID setting and
-            // stored lower-case without duplicates. Folder mode: only one folder. Invalid *.lic
-            // files in the chosen folder are renamed to ".INVALID" straight away, and the folder
-            // is listed only if at least one file is valid.
+            // stored as given, without duplicates ignoring case. Folder mode: only one folder.
+            // Invalid *.lic files in the chosen folder are renamed to ".INVALID" straight away, and
+            // the folder is listed only if at least one file is valid.
             if (configFileAccess_.getAttribute(ConfigNames.file_location_type) == "file")
             {
                 OpenFileDialog findfile = new OpenFileDialog();
@@ -2510,8 +2506,7 @@ namespace Configure_Fennovik_License_Server
                         value = readLicFile(lic, configFileAccess_.getAttribute(ConfigNames.check_hostID));
                         if (value != null)
                         {
-                            value = value.ToLower();
-                            if (!lbLicenseFiles.Items.Contains(value))
+                            if (lbLicenseFiles.FindStringExact(value) == ListBox.NoMatches)
                             {
                                 lbLicenseFiles.Items.Add(value);
                                 btnStartService.Enabled = true;
@@ -2542,7 +2537,8 @@ namespace Configure_Fennovik_License_Server
                     {
 
                         FolderBrowserDialog folderBrowserDialog1 = new FolderBrowserDialog();
-                        if (DialogResult.OK == folderBrowserDialog1.ShowDialog())
+                        // OK with no folder chosen gives "" (Mono's dialog for its root): nothing is added.
+                        if (DialogResult.OK == folderBrowserDialog1.ShowDialog() && folderBrowserDialog1.SelectedPath != "")
                         {
                             string[] license_files = Directory.GetFiles(folderBrowserDialog1.SelectedPath, "*.lic");
                             if (license_files.Length == 0)
@@ -2613,9 +2609,8 @@ namespace Configure_Fennovik_License_Server
                     {
                         foreach (var x in listoflicensefiles)
                         {
-                            // List items are lower-case in file mode, so only the parsed file's
-                            // name is lowered.
-                            if (x.ToString().ToLower() == lbLicenseFiles.Items[lbLicenseFiles.SelectedIndex].ToString())
+                            // File names are matched ignoring case, as they are added.
+                            if (x.ToString().ToLower() == lbLicenseFiles.Items[lbLicenseFiles.SelectedIndex].ToString().ToLower())
                             {
                                 listoflicensefiles.Remove(x);
                                 // Leaving the loop right after Remove is required: continuing a

@@ -33,7 +33,7 @@ namespace BeltaVio.Tests
                 string good = Add(app, Good(app.Folder));
                 string bad = Add(app, Machine.LicenseFile(app.Folder, "bad.lic", "SERVER localhost ANY 27000", "SERVER other ANY 27000", "VENDOR slbsls"));
 
-                Assert.Equal(new[] { good.ToLower() }, app.Items("lbLicenseFiles"));
+                Assert.Equal(new[] { good }, app.Items("lbLicenseFiles"));
                 Assert.Contains("27005@localhost", app.Items("lbLicensePaths"));
                 Assert.Equal("27005", app.Get<TextBox>("tbPortNum").Text);
                 Assert.Contains("ERROR: Problem adding license file " + bad, app.Messages);
@@ -50,7 +50,7 @@ namespace BeltaVio.Tests
                 string someExpired = Add(app, Machine.LicenseFile(app.Folder, "some.lic", "SERVER localhost ANY", "VENDOR slbsls",
                     "FEATURE Old slbsls 1.0 " + Past + " 1", "INCREMENT Soon slbsls 1.0 " + DateTime.Today.AddDays(10).ToString("dd-MMM-yyyy").ToUpper() + " 1", "FEATURE Forever slbsls 1.0 permanent 1"));
 
-                Assert.Equal(new[] { someExpired.ToLower() }, app.Items("lbLicenseFiles"));
+                Assert.Equal(new[] { someExpired }, app.Items("lbLicenseFiles"));
                 Assert.Contains("Problem adding license file " + allExpired + ". All features have expired.", app.Messages);
                 Assert.Contains("WARNING: The following feature has expired Old", app.Messages);
                 Assert.Contains("WARNING: The following feature Soon will expire in 10 days", app.Messages);
@@ -70,7 +70,19 @@ namespace BeltaVio.Tests
 
                 Assert.Equal(new[] { "SERVER localhost ANY 27010", "SERVER b ANY 27010", "SERVER c ANY 27010 HEARTBEAT=1", "VENDOR slbsls" }, File.ReadAllLines(path));
                 Assert.Contains("27010@localhost", app.Items("lbLicensePaths"));
-                Assert.Equal(new[] { path.ToLower() }, app.Items("lbLicenseFiles"));
+                Assert.Equal(new[] { path }, app.Items("lbLicenseFiles"));
+            }
+        }
+
+        [Fact]
+        public void FolderModeAddsNothingWhenOkIsPressedWithNoFolderChosen()
+        {
+            using (var app = new App("file_location_type", "folder"))
+            {
+                app.Answers.Enqueue("OK");
+                app.Click("btnAddLicenseFile_Click");
+                Assert.Empty(app.Items("lbLicenseFiles"));
+                Assert.False(app.Get<Button>("btnStartService").Enabled);
             }
         }
 
