@@ -574,7 +574,8 @@ namespace Configure_Fennovik_License_Server
 
             if (cbInstallCodemeterDetector.Checked)
             {
-                filePath = "\"" + Environment.GetEnvironmentVariable("SystemRoot") + "\\Microsoft.NET\\Framework\\v4.0.30319\\InstallUtil.exe \"";
+                // Unquoted: Process.Start quotes the file name itself, and Mono does not take quotes in it.
+                filePath = Environment.GetEnvironmentVariable("SystemRoot") + "\\Microsoft.NET\\Framework\\v4.0.30319\\InstallUtil.exe";
                 svcFile = "\"" + Application.StartupPath + "\\CodeMeterDetection.exe\"";
             }
             else

@@ -77,5 +77,23 @@ namespace BeltaVio.Tests
                 next.Click("btnStopService_Click");
             }
         }
+
+        [Fact]
+        public void StartFailsWhenTheLicenseFileIsGoneAndTheLogSaysWhy()
+        {
+            using (var app = new App())
+            {
+                string license = Machine.LicenseFile(app.Folder, "gone.lic", "SERVER localhost ANY 27014", "VENDOR slbsls", "FEATURE Petrel slbsls 1.0 permanent 1");
+                app.Answers.Enqueue(license);
+                app.Click("btnAddLicenseFile_Click");
+                File.Delete(license);
+                app.Answers.Enqueue("OK");
+                app.Answers.Enqueue("No");
+                app.Click("btnStartService_Click");
+                Assert.True(App.WaitFor(() => app.Messages.Contains("process failed to start"), 40), app.Messages);
+                Assert.Contains("(lmgrd) Cannot read any license file", File.ReadAllText(app.Folder + "/dbg.log"));
+                Assert.True(app.Get<Button>("btnStartService").Enabled);
+            }
+        }
     }
 }

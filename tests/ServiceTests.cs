@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.ServiceProcess;
 using System.Windows.Forms;
 using Configure_Fennovik_License_Server;
 using Microsoft.Win32;
@@ -11,6 +13,7 @@ namespace BeltaVio.Tests
     public class ServiceTests
     {
         const string FlexKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\FLEXlm License Manager\Fennovik License Server";
+        const string Detector = "VELROREN Dongle detection";
 
         [Fact]
         public void ServiceModeInstallsStartsStopsAndRemovesTheService()
@@ -18,8 +21,7 @@ namespace BeltaVio.Tests
             using (var app = new App("use_service", "True"))
             {
                 Assert.True(app.Get<CheckBox>("cbConfigureAsService").Checked);
-                // A path as Windows gives it: AddAccessRulesForLicenseFiles cuts the name at the last '\'.
-                string license = Machine.LicenseFile(app.Folder, "svc.lic", "SERVER localhost ANY 27012", "VENDOR slbsls", "FEATURE Petrel slbsls 1.0 permanent 3").Replace("/svc.lic", @"\svc.lic");
+                string license = Machine.LicenseFile(app.Folder, "svc.lic", "SERVER localhost ANY 27012", "VENDOR slbsls", "FEATURE Petrel slbsls 1.0 permanent 3");
                 app.Answers.Enqueue(license);
                 app.Click("btnAddLicenseFile_Click");
                 app.Click("btnApply_Click");
@@ -29,16 +31,38 @@ namespace BeltaVio.Tests
                     manage.Show();
                     App.Pump(100);
                     var services = (ListBox)App.Field(manage, "lbFlexServices");
+                    App.Call(manage, "btnDetails_Click", manage, EventArgs.Empty);
+                    Assert.Contains("No Service has been selected", app.Dialogs.Last());
                     // Mono's registry gives subkey names in lower case.
                     services.SelectedItem = services.Items.Cast<string>().Single(n => n.Equals("Fennovik License Server", StringComparison.OrdinalIgnoreCase));
                     App.Call(manage, "btnDetails_Click", manage, EventArgs.Empty);
                     Assert.Contains("The following lmgrd is being used " + (string)Registry.GetValue(FlexKey, "Lmgrd", null), app.Dialogs.Last());
                 }
                 Assert.EndsWith(@"\lmgrd.exe", (string)Registry.GetValue(FlexKey, "Lmgrd", null));
-                Assert.Equal(license.ToLower(), Registry.GetValue(FlexKey, "License", null));
+                Assert.Equal(license, Registry.GetValue(FlexKey, "License", null));
 
                 app.Click("btnStartService_Click");
                 Assert.True(App.WaitFor(() => app.Messages.Contains("service started"), 30), app.Messages);
+
+                // The dongle detector: installed as a service, it has the server reread when a dongle comes.
+                string dongles = Machine.NewFolder();
+                Environment.SetEnvironmentVariable("CODEMETER_DONGLES", dongles);
+                using (var options = new AdvancedOptions(app.Config, app.Form, false, null))
+                {
+                    options.Show();
+                    App.Pump(100);
+                    ((CheckBox)App.Field(options, "cbInstallCodemeterDetector")).Checked = true;
+                    Assert.Equal(ServiceControllerStatus.Running, new ServiceController(Detector).Status);
+                    // A dongle plugged in before the detector has first looked is not news to it: plug in another.
+                    bool reread = false;
+                    for (int serial = 1; serial <= 5 && !reread; serial++)
+                    {
+                        File.WriteAllText(Path.Combine(dongles, "3-" + serial), "");
+                        reread = App.WaitFor(() => File.ReadAllText(app.Folder + "/dbg.log").Contains("(lmgrd) Rereading"), 3);
+                    }
+                    Assert.True(reread);
+                }
+                Environment.SetEnvironmentVariable("CODEMETER_DONGLES", null);
                 app.Click("btnStopService_Click");
                 Assert.Contains("INFO: Service stopped.", app.Messages);
                 Assert.True(App.WaitFor(() => !System.Diagnostics.Process.GetProcessesByName("slbsls").Any(), 5));
@@ -50,10 +74,37 @@ namespace BeltaVio.Tests
                 {
                     manage.Show();
                     App.Pump(100);
-                    Assert.Empty(((ListBox)App.Field(manage, "lbFlexServices")).Items);
+                    Assert.DoesNotContain("fennovik license server", ((ListBox)App.Field(manage, "lbFlexServices")).Items.Cast<string>(), StringComparer.OrdinalIgnoreCase);
                 }
                 Assert.Null(Registry.GetValue(FlexKey, "Lmgrd", null));
                 Assert.Equal("False", app.Config.getAttribute(ConfigNames.use_service));
+                Assert.Throws<InvalidOperationException>(() => new ServiceController(Detector).Status);
+            }
+        }
+
+        [Fact]
+        public void ManageFlexServicesRemovesAServiceAndListsTheRest()
+        {
+            using (var app = new App())
+            {
+                foreach (string name in new[] { "Flex One", "Flex Two" })
+                    Process.Start(new ProcessStartInfo(Path.Combine(Application.StartupPath, "installs.exe"), "-e \"" + Application.StartupPath + "\\lmgrd.exe\" -n \"" + name + "\"") { UseShellExecute = false }).WaitForExit();
+                using (var manage = new ManageFlex())
+                {
+                    manage.Show();
+                    App.Pump(100);
+                    var services = (ListBox)App.Field(manage, "lbFlexServices");
+                    services.SelectedItem = services.Items.Cast<string>().Single(n => n.Equals("Flex One", StringComparison.OrdinalIgnoreCase));
+                    App.Call(manage, "btnRemove_Click", manage, EventArgs.Empty);
+                }
+                using (var manage = new ManageFlex())
+                {
+                    manage.Show();
+                    App.Pump(100);
+                    var services = ((ListBox)App.Field(manage, "lbFlexServices")).Items.Cast<string>().Select(n => n.ToLower()).ToList();
+                    Assert.DoesNotContain("flex one", services);
+                    Assert.Contains("flex two", services);
+                }
             }
         }
     }

@@ -3,14 +3,15 @@
 // HKLM\SYSTEM\CurrentControlSet\Services\<name> holds an ImagePath. Start runs that program with
 // the service's name and records its process id in the key, so that any process asking later sees
 // it Running while that process lives. Only the members BeltaVio uses.
-// Mono's registry keeps each process's view in memory and writes it back whole, so the values the
-// installs stand-in would write from its own process are lost; it leaves them as requests instead,
-// which every ServiceController applies in the tool's process before it looks at a service.
+// The installers' stand-ins leave their registry changes as requests (ServiceRequests.cs): once
+// a ServiceController has been made, the tool's process carries them out as they come, and every
+// ServiceController carries out those left before it looks at a service.
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using Microsoft.Win32;
+using ServiceManagerStandIn;
 
 namespace System.ServiceProcess
 {
@@ -32,7 +33,22 @@ namespace System.ServiceProcess
 
     public class ServiceController
     {
+        private const string ServicesKey = @"SYSTEM\CurrentControlSet\Services\";
+        private static readonly object requestsLock = new object();
         private readonly string name;
+
+        static ServiceController()
+        {
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    // A request that fails is tried again; the tool's process goes on.
+                    try { ApplyRequests(); } catch (Exception) { }
+                    Thread.Sleep(100);
+                }
+            }) { IsBackground = true }.Start();
+        }
 
         public ServiceController(string name)
         {
@@ -40,28 +56,31 @@ namespace System.ServiceProcess
             ApplyRequests();
         }
 
-        /// <summary>Where installs leaves its registry changes: beside Mono's machine registry.</summary>
-        public static string RequestsFolder
-        {
-            get { return Path.Combine(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") ?? "/etc/mono/registry", "service-requests"); }
-        }
-
-        /// <summary>Makes the registry changes that installs left, oldest first.</summary>
+        /// <summary>Carries out the requests the installers left, oldest first.</summary>
         public static void ApplyRequests()
         {
-            if (!Directory.Exists(RequestsFolder))
-                return;
-            foreach (string requests in Directory.GetFiles(RequestsFolder).OrderBy(f => f))
+            lock (requestsLock)
             {
-                foreach (string[] request in File.ReadAllLines(requests).Select(l => l.Split('\t')))
+                if (!Directory.Exists(ServiceRequests.Folder))
+                    return;
+                foreach (string requests in Directory.GetFiles(ServiceRequests.Folder).OrderBy(f => f))
                 {
-                    if (request[0] == "DELETE")
-                        Registry.LocalMachine.DeleteSubKeyTree(request[1], false);
-                    else
-                        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(request[1]))
-                            key.SetValue(request[2], request[3]);
+                    foreach (string[] request in File.ReadAllLines(requests).Select(l => l.Split('\t')))
+                    {
+                        if (request[0] == "DELETE")
+                            Registry.LocalMachine.DeleteSubKeyTree(request[1], false);
+                        else if (request[0] == "STOP")
+                        {
+                            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(ServicesKey + request[1], true))
+                                if (key != null)
+                                    End(key);
+                        }
+                        else
+                            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(request[1]))
+                                key.SetValue(request[2], request[3]);
+                    }
+                    File.Delete(requests);
                 }
-                File.Delete(requests);
             }
         }
 
@@ -98,15 +117,24 @@ namespace System.ServiceProcess
         {
             using (RegistryKey key = OpenService(true))
             {
-                object pid = key.GetValue("ProcessId");
-                if (!IsAlive(pid))
+                if (!IsAlive(key.GetValue("ProcessId")))
                     throw new InvalidOperationException("Cannot stop service " + name + ": the service has not been started.");
+                End(key);
+            }
+        }
+
+        // Ends the service's process, if it lives, with its children.
+        private static void End(RegistryKey key)
+        {
+            object pid = key.GetValue("ProcessId");
+            if (IsAlive(pid))
+            {
                 foreach (int child in Children((int)pid))
                     Kill(child);
                 Kill((int)pid);
-                key.DeleteValue("ProcessId", false);
-                key.Flush();
             }
+            key.DeleteValue("ProcessId", false);
+            key.Flush();
         }
 
         public void Refresh()
@@ -132,7 +160,7 @@ namespace System.ServiceProcess
 
         private RegistryKey OpenService(bool writable)
         {
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\" + name, writable);
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(ServicesKey + name, writable);
             if (key == null || key.GetValue("ImagePath") == null)
             {
                 if (key != null)

@@ -5,10 +5,10 @@
 // cmdlineparams) and its key under HKLM\SYSTEM\CurrentControlSet\Services (ImagePath). Mono's
 // registry keeps each process's view in memory and writes it back whole, so a value another
 // process writes is lost; installs therefore hands its changes to the service manager's stand-in,
-// which makes them in the tool's own process (ServiceController.ApplyRequests).
+// which makes them in the tool's own process (ServiceRequests.cs).
 using System;
 using System.Collections.Generic;
-using System.IO;
+using ServiceManagerStandIn;
 
 static class Program
 {
@@ -36,14 +36,9 @@ static class Program
             Console.WriteLine("usage: installs -e lmgrd -l log -n name -k options | installs -r -n name");
             return 1;
         }
-        // ServiceController.RequestsFolder; not referenced, since the tool starts installs by a path
-        // with a '\', from which Mono finds no assembly beside it.
-        string folder = Path.Combine(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") ?? "/etc/mono/registry", "service-requests");
-        Directory.CreateDirectory(folder);
-        string requests = Path.Combine(folder, DateTime.UtcNow.Ticks + "-" + Guid.NewGuid().ToString("N"));
         if (options.ContainsKey("-r"))
         {
-            File.WriteAllLines(requests, new[] { "DELETE\t" + FlexKey + name, "DELETE\t" + ServicesKey + name });
+            ServiceRequests.Leave("DELETE\t" + FlexKey + name, "DELETE\t" + ServicesKey + name);
             Console.WriteLine("Removed service " + name);
             return 0;
         }
@@ -53,13 +48,11 @@ static class Program
             Console.WriteLine("installs: -e <lmgrd> is required");
             return 1;
         }
-        File.WriteAllLines(requests, new[]
-        {
+        ServiceRequests.Leave(
             "SET\t" + FlexKey + name + "\tLmgrd\t" + lmgrd,
             "SET\t" + FlexKey + name + "\tLMGRD_LOG_FILE\t" + (options.ContainsKey("-l") ? options["-l"] : ""),
             "SET\t" + FlexKey + name + "\tcmdlineparams\t" + (options.ContainsKey("-k") ? options["-k"] : ""),
-            "SET\t" + ServicesKey + name + "\tImagePath\t" + lmgrd
-        });
+            "SET\t" + ServicesKey + name + "\tImagePath\t" + lmgrd);
         Console.WriteLine("Installed service " + name + " running " + lmgrd);
         return 0;
     }

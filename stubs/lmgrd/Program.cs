@@ -4,7 +4,8 @@
 // returns; started by the service manager with a service name it reads License, LMGRD_LOG_FILE and
 // cmdlineparams from HKLM\SOFTWARE\FLEXlm License Manager\<name> and runs in the foreground. It
 // takes the SERVER port (else the first free one of 27000-27009), starts the VENDOR daemon from its
-// own folder as its child, and answers lmutil on 127.0.0.1 at that port until it is killed.
+// own folder as its child, and answers lmutil on 127.0.0.1 at that port until it is killed. When
+// it can read no license file, or none has a SERVER line, it logs why and exits.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -50,7 +51,18 @@ static class Program
             log = log.Substring(1);
         else if (log != "")
             File.WriteAllText(log, "");
-        licenses = Licenses.Read(Licenses.Files(licenseSpec));
+        List<string> files = Licenses.Files(licenseSpec);
+        licenses = Licenses.Read(files);
+        if (!files.Any(File.Exists))
+        {
+            Flex.Log(log, "lmgrd", "Cannot read any license file of \"" + licenseSpec + "\". Exiting.");
+            return 1;
+        }
+        if (licenses.Hosts.Count == 0)
+        {
+            Flex.Log(log, "lmgrd", "No SERVER line in the license file(s) \"" + licenseSpec + "\". Exiting.");
+            return 1;
+        }
         TcpListener listener = Listen(licenses.Port);
         if (listener == null)
         {
