@@ -5,15 +5,13 @@
 // Like installs, it hands its registry changes to the service manager's stand-in
 // (ServiceRequests.cs).
 using System;
-using System.Linq;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using ServiceManagerStandIn;
 
 static class Program
 {
-    const string ServicesKey = @"SYSTEM\CurrentControlSet\Services\";
-
     static int Main(string[] args)
     {
         bool uninstall = args.Contains("/U", StringComparer.OrdinalIgnoreCase);
@@ -33,12 +31,12 @@ static class Program
         }
         if (uninstall)
         {
-            ServiceRequests.Leave("STOP\t" + name, "DELETE\t" + ServicesKey + name);
+            ServiceRequests.Leave("STOP\t" + name, "DELETE\t" + ServiceRequests.ServicesKey + name);
             Console.WriteLine("Service " + name + " was successfully removed from the system.");
         }
         else
         {
-            ServiceRequests.Leave("SET\t" + ServicesKey + name + "\tImagePath\t" + file);
+            ServiceRequests.Leave("SET\t" + ServiceRequests.ServicesKey + name + "\tImagePath\t" + file);
             Console.WriteLine("Service " + name + " has been successfully installed.");
         }
         return 0;

@@ -33,7 +33,6 @@ namespace System.ServiceProcess
 
     public class ServiceController
     {
-        private const string ServicesKey = @"SYSTEM\CurrentControlSet\Services\";
         private static readonly object requestsLock = new object();
         private readonly string name;
 
@@ -71,7 +70,7 @@ namespace System.ServiceProcess
                             Registry.LocalMachine.DeleteSubKeyTree(request[1], false);
                         else if (request[0] == "STOP")
                         {
-                            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(ServicesKey + request[1], true))
+                            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(ServiceRequests.ServicesKey + request[1], true))
                                 if (key != null)
                                     End(key);
                         }
@@ -160,7 +159,7 @@ namespace System.ServiceProcess
 
         private RegistryKey OpenService(bool writable)
         {
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(ServicesKey + name, writable);
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(ServiceRequests.ServicesKey + name, writable);
             if (key == null || key.GetValue("ImagePath") == null)
             {
                 if (key != null)

@@ -12,6 +12,9 @@ namespace ServiceManagerStandIn
 {
     static class ServiceRequests
     {
+        /// <summary>Where the service manager keeps each service, below HKLM.</summary>
+        public const string ServicesKey = @"SYSTEM\CurrentControlSet\Services\";
+
         /// <summary>Beside Mono's machine registry.</summary>
         public static string Folder
         {

@@ -13,7 +13,6 @@ using ServiceManagerStandIn;
 static class Program
 {
     const string FlexKey = @"SOFTWARE\FLEXlm License Manager\";
-    const string ServicesKey = @"SYSTEM\CurrentControlSet\Services\";
 
     static int Main(string[] args)
     {
@@ -38,7 +37,7 @@ static class Program
         }
         if (options.ContainsKey("-r"))
         {
-            ServiceRequests.Leave("DELETE\t" + FlexKey + name, "DELETE\t" + ServicesKey + name);
+            ServiceRequests.Leave("DELETE\t" + FlexKey + name, "DELETE\t" + ServiceRequests.ServicesKey + name);
             Console.WriteLine("Removed service " + name);
             return 0;
         }
@@ -52,7 +51,7 @@ static class Program
             "SET\t" + FlexKey + name + "\tLmgrd\t" + lmgrd,
             "SET\t" + FlexKey + name + "\tLMGRD_LOG_FILE\t" + (options.ContainsKey("-l") ? options["-l"] : ""),
             "SET\t" + FlexKey + name + "\tcmdlineparams\t" + (options.ContainsKey("-k") ? options["-k"] : ""),
-            "SET\t" + ServicesKey + name + "\tImagePath\t" + lmgrd);
+            "SET\t" + ServiceRequests.ServicesKey + name + "\tImagePath\t" + lmgrd);
         Console.WriteLine("Installed service " + name + " running " + lmgrd);
         return 0;
     }
