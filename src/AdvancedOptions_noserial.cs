@@ -384,6 +384,10 @@ namespace Configure_Fennovik_License_Server
             {
                 MessageBox.Show("You do not have permission to delete the following file: " + tblogfilepath.Text, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            catch (IOException exception)
+            {
+                MessageBox.Show("Unable to delete the following file: " + tblogfilepath.Text + "\n" + exception.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             catch (Exception)
             {
                 throw;
@@ -423,6 +427,10 @@ namespace Configure_Fennovik_License_Server
             catch (UnauthorizedAccessException)
             {
                 MessageBox.Show("You do not have permission to delete the diagnostic files in the following folder : " + tbdiagfilepath.Text, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (IOException exception)
+            {
+                MessageBox.Show("Unable to delete the diagnostic files in the following folder : " + tbdiagfilepath.Text + "\n" + exception.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (Exception)
             {
@@ -596,6 +604,8 @@ namespace Configure_Fennovik_License_Server
                  Arguments = svcFile}
             };
             PSp.Start();
+            // The redirected output is read to its end, so a full pipe cannot stop the tool.
+            PSp.StandardOutput.ReadToEnd();
             PSp.WaitForExit();
 
             if (cbInstallCodemeterDetector.Checked)
@@ -622,8 +632,7 @@ namespace Configure_Fennovik_License_Server
                 {
                     MessageBox.Show("Unable to start VELROREN Dongle detection, because no service was created to start." + "\n" + exception.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Cursor.Current = Cursors.Default;
-                    // On this path the checkbox is left disabled and nothing in this form enables
-                    // it again.
+                    cbInstallCodemeterDetector.Enabled = true;
                     return;
                 }
             }

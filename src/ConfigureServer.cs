@@ -1933,6 +1933,7 @@ namespace Configure_Fennovik_License_Server
             {
                 MessageBox.Show("The License server is installed and configured with admin rights.  You are running without Admin rights.\n\nIf you wish to run the License Tool without admin rights, start it once more with admin rights, unselect the 'Start automatically with Windows' option, press OK, then finally restart the Tool.\n\nSee the documentation for a full explanation of the different user capabilities.", @"Fennovik Licensing");
                 Application.Exit();
+                return;
             }
 
             InitialiseMainFormTooltips();

@@ -110,8 +110,9 @@ namespace Configure_Fennovik_License_Server
                     
                     
                     // GetItemText returns an empty string when nothing is selected, so the check
-                    // below then skips the whole remove.
-                    String service_name_ = lbFlexServices.GetItemText(lbFlexServices.SelectedItem);
+                    // below then skips the whole remove. With nothing selected, .NET's
+                    // GetItemText(null) gives "" but Mono's throws.
+                    String service_name_ = lbFlexServices.GetItemText(lbFlexServices.SelectedItem ?? "");
 
                     
                     if (service_name_ != "")
@@ -167,9 +168,9 @@ namespace Configure_Fennovik_License_Server
                 {
                     MessageBox.Show("No service was selected to remove", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning );
                 }
-                catch (Exception )
+                catch (Exception exception)
                 {
-                    
+                    MessageBox.Show("Unable to remove the selected service" + "\n" + exception.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 

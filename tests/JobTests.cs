@@ -124,6 +124,9 @@ namespace BeltaVio.Tests
                 App.Call(options, "btnrmdiagFile_Click", options, EventArgs.Empty);
                 Assert.False(File.Exists(app.Folder + "/dbg.log"));
                 Assert.Empty(Directory.GetFiles(app.Folder, "diag*.txt"));
+                ((TextBox)App.Field(options, "tbdiagfilepath")).Text = app.Folder + "/missing";
+                App.Call(options, "btnrmdiagFile_Click", options, EventArgs.Empty);
+                Assert.Contains("Unable to delete the diagnostic files in the following folder : " + app.Folder + "/missing", app.Dialogs.Last());
 
                 App.Call(options, "btnRemoveEnv_Click", options, EventArgs.Empty);
                 app.Answers.Enqueue("Yes");

@@ -104,6 +104,12 @@ namespace BeltaVio.Tests
                     var services = ((ListBox)App.Field(manage, "lbFlexServices")).Items.Cast<string>().Select(n => n.ToLower()).ToList();
                     Assert.DoesNotContain("flex one", services);
                     Assert.Contains("flex two", services);
+                    // With its settings key gone, the service cannot be reported: the remove says so.
+                    var list = (ListBox)App.Field(manage, "lbFlexServices");
+                    list.SelectedIndex = services.IndexOf("flex two");
+                    Registry.LocalMachine.OpenSubKey(@"SOFTWARE\FLEXlm License Manager", true).DeleteSubKey((string)list.SelectedItem);
+                    App.Call(manage, "btnRemove_Click", manage, EventArgs.Empty);
+                    Assert.Contains("Unable to remove the selected service", app.Dialogs.Last());
                 }
             }
         }

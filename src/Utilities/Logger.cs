@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Configure_Fennovik_License_Server.Utilities
@@ -98,9 +99,9 @@ namespace Configure_Fennovik_License_Server.Utilities
             }
             catch (UnauthorizedAccessException)
             {
-                // Only access-denied errors are handled here: the entries go to the clipboard and
-                // the application exits. Other errors propagate.
-                Clipboard.SetDataObject(logEntries_);
+                // Only access-denied errors are handled here: the entries go to the clipboard as
+                // text, kept there after the application exits. Other errors propagate.
+                Clipboard.SetDataObject(string.Concat(logEntries_.Select(logEntry => logEntry.LogFileMessage)), true);
                 Application.Exit();
             }
 
