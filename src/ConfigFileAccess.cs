@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Xml;
 using System.Windows.Forms;
 namespace Configure_Fennovik_License_Server
@@ -58,13 +59,13 @@ namespace Configure_Fennovik_License_Server
             useSlbslsEnvname = ConfigFileAccess.varnames[(int)ConfigNames.use_env];
             xmldoc = new XmlDocument();
 
-            // Any exception from Load, not only a missing file, leads to a new document with an
-            // empty Properties root being written over filename.
+            // Only a missing file leads to a new document with an empty Properties root being
+            // written as filename; any other error from Load propagates and the file is kept.
             try
             {
                 xmldoc.Load(filename);
             }
-            catch (Exception)
+            catch (FileNotFoundException)
             {
                 // no config file available, let's create one...
                 XmlDeclaration xmldecl;
@@ -172,9 +173,8 @@ namespace Configure_Fennovik_License_Server
             {
                 if (e != "")
                 {
-                    // The root is taken as the second top-level node, which is Properties when the
-                    // file starts with the declaration this class writes.
-                    XmlElement root = (XmlElement)xmldoc.FirstChild.NextSibling;
+                    // The root is the document element, Properties, with or without a declaration.
+                    XmlElement root = xmldoc.DocumentElement;
                     XmlElement e1 = xmldoc.CreateElement(name);
                     e1.InnerText = e;
                     root.AppendChild(e1);
@@ -193,7 +193,7 @@ namespace Configure_Fennovik_License_Server
                 throw new Exception("More than one " + name + "element found in " + filename);
             else if (nodeList.Count == 0)
             {
-                XmlElement root = (XmlElement)xmldoc.FirstChild.NextSibling;
+                XmlElement root = xmldoc.DocumentElement;
                 XmlElement e = xmldoc.CreateElement(name);
                 e.InnerText = value;
                 root.AppendChild(e);
