@@ -237,15 +237,16 @@ namespace Configure_Fennovik_License_Server
         {
             try
             {
-                // Looks for a subkey named exactly service_name_ (ordinal, case-sensitive) under
+                // Looks for a subkey named service_name_, ignoring case as registry names do, under
                 // the base key. A missing base key returns false; any other failure is shown and
                 // also returns false.
                 RegistryKey softwareRootLicenseServer = Registry.LocalMachine;
                 // Ex: HKEY_LOCAL_MACHINE\SOFTWARE\FLEXlm License Manager
-                var registryPathFragment = base_registry_key_.Split(Path.DirectorySeparatorChar);
-                // Path.DirectorySeparatorChar is '\' on Windows. The hive name is blanked and the
-                // rest rejoined relative to Registry.LocalMachine: "HKEY_LOCAL_MACHINE\SOFTWARE\X"
-                // gives ["", "SOFTWARE", "X"], then "\SOFTWARE\X", then "SOFTWARE\X".
+                var registryPathFragment = base_registry_key_.Split('\\');
+                // Split at '\', not at Path.DirectorySeparatorChar, which is '/' under Mono. The
+                // hive name is blanked and the rest rejoined relative to Registry.LocalMachine:
+                // "HKEY_LOCAL_MACHINE\SOFTWARE\X" gives ["", "SOFTWARE", "X"], then "\SOFTWARE\X",
+                // then "SOFTWARE\X".
                 registryPathFragment[0] = "";
                 string basePath = String.Join("\\", registryPathFragment).TrimStart('\\');
                 softwareRootLicenseServer = softwareRootLicenseServer.OpenSubKey(basePath, false);
@@ -259,7 +260,7 @@ namespace Configure_Fennovik_License_Server
                     string[] subKeyNames = softwareRootLicenseServer.GetSubKeyNames();
                     foreach (string subKey in subKeyNames)
                     {
-                        if (subKey == service_name_)
+                        if (string.Equals(subKey, service_name_, StringComparison.OrdinalIgnoreCase))
                         {
                             return true;
                         }
@@ -1444,7 +1445,7 @@ namespace Configure_Fennovik_License_Server
             {
                 RegistryKey LS_HOME = Registry.LocalMachine;
                 // Ex: HKEY_LOCAL_MACHINE\SOFTWARE\FLEXlm License Manager
-                var registryPathFragment = base_registry_key_.Split(Path.DirectorySeparatorChar);
+                var registryPathFragment = base_registry_key_.Split('\\');
                 registryPathFragment[0] = "";
                 string basePath = String.Join("\\", registryPathFragment).TrimStart('\\');
                 LS_HOME = LS_HOME.OpenSubKey(basePath, false);
@@ -1461,7 +1462,7 @@ namespace Configure_Fennovik_License_Server
                     allServerVELROREN = true;     //flags if any products licensed are not Fennovik
                     noVELRORENServer = false; //flags if any licences are Fennovik
 
-                    if (s_name != service_name_)
+                    if (!string.Equals(s_name, service_name_, StringComparison.OrdinalIgnoreCase))
                     {
                         ServiceController exsting_service = new ServiceController(s_name);
                         try
@@ -1536,20 +1537,21 @@ namespace Configure_Fennovik_License_Server
                                             logger_.AppendLogEntry(LogMessageType.INFO, "The following service " + s_name + " was stopped by the licensing tool");
                                             if (configFileAccess_.getAttribute(ConfigNames.file_location_type) == "file")
                                             {
-                                                // In file mode the stopped service's files are taken
-                                                // into this tool's list; in folder mode they are
-                                                // not.
+                                                // In file mode the stopped service's files that
+                                                // readLicFile accepts are taken into this tool's
+                                                // list; in folder mode they are not.
                                                 for (int j = 0; j < lic_files.Length; j++)
                                                 {
                                                     if (lic_files[j].Length != 0)
                                                     {
-                                                        readLicFile(lic_files[j], "False");
-                                                        if (lbLicenseFiles.FindStringExact(lic_files[j]) == ListBox.NoMatches)
+                                                        if (readLicFile(lic_files[j], "False") != null && lbLicenseFiles.FindStringExact(lic_files[j]) == ListBox.NoMatches)
                                                         {
                                                             lbLicenseFiles.Items.Add(lic_files[j]);
                                                         }
                                                     }
                                                 }
+                                                // Stored now, since Load rebuilds the list from the store next.
+                                                setLicenseFile();
                                             }
                                             return true;
                                         }
@@ -1613,7 +1615,7 @@ namespace Configure_Fennovik_License_Server
                             if (adminUser)
                             {
                                 RegistryKey LS_HOME22 = Registry.LocalMachine;
-                                LS_HOME22 = LS_HOME22.OpenSubKey(base_registry_key_, true);
+                                LS_HOME22 = LS_HOME22.OpenSubKey(basePath, true);
                                 if (LS_HOME22 != null)
                                 {
                                     LS_HOME22.DeleteSubKey(s_name);

@@ -43,6 +43,12 @@ namespace BeltaVio.Tests
 
                 app.Click("btnStartService_Click");
                 Assert.True(App.WaitFor(() => app.Messages.Contains("service started"), 30), app.Messages);
+                // A next start finds the service running as its own, not as another one to stop.
+                using (var next = new App(app))
+                {
+                    Assert.Empty(next.Dialogs);
+                    Assert.Contains("Fennovik License Server Is running on the machine", next.Messages);
+                }
 
                 // The dongle detector: installed as a service, it has the server reread when a dongle comes.
                 string dongles = Machine.NewFolder();
@@ -80,6 +86,29 @@ namespace BeltaVio.Tests
                 Assert.Equal("False", app.Config.getAttribute(ConfigNames.use_service));
                 Assert.Throws<InvalidOperationException>(() => new ServiceController(Detector).Status);
             }
+        }
+
+        [Fact]
+        public void AnotherRunningServiceIsStoppedAtStartAndItsLicenseFilesTakenOver()
+        {
+            const string other = @"HKEY_LOCAL_MACHINE\SOFTWARE\FLEXlm License Manager\Other Flex";
+            const string otherService = @"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\Other Flex";
+            string folder = Machine.NewFolder();
+            string license = Machine.LicenseFile(folder, "other.lic", "SERVER localhost ANY 27013", "VENDOR slbsls", "FEATURE Petrel slbsls 1.0 permanent 3");
+            Registry.SetValue(other, "License", license + ";");
+            Registry.SetValue(other, "LMGRD_LOG_FILE", folder + "/other.log");
+            Registry.SetValue(otherService, "ImagePath", Path.Combine(Application.StartupPath, "lmgrd.exe"));
+            new ServiceController("Other Flex").Start();
+            Assert.True(App.WaitFor(() => Process.GetProcessesByName("slbsls").Any(), 10));
+            using (var app = new App(new[] { "Yes" }, new string[0]))
+            {
+                Assert.Contains("Existing Fennovik license service detected: other flex.", app.Dialogs[0]);
+                Assert.Equal(ServiceControllerStatus.Stopped, new ServiceController("Other Flex").Status);
+                Assert.Equal(new[] { license }, app.Items("lbLicenseFiles"));
+            }
+            Registry.LocalMachine.DeleteSubKey(@"SOFTWARE\FLEXlm License Manager\Other Flex");
+            Registry.LocalMachine.DeleteSubKey(@"SYSTEM\CurrentControlSet\Services\Other Flex");
+            Assert.True(App.WaitFor(() => !Process.GetProcessesByName("slbsls").Any(), 5));
         }
 
         [Fact]

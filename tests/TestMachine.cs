@@ -61,7 +61,7 @@ namespace BeltaVio.Tests
         public readonly Logger Log;
         public readonly ConfigureServer Form;
         public readonly List<string> Dialogs = new List<string>();
-        public readonly Queue<string> Answers = new Queue<string>();
+        public readonly Queue<string> Answers;
         private readonly Timer timer = new Timer { Interval = 100 };
         private readonly HashSet<Form> answered = new HashSet<Form>();
 
@@ -74,8 +74,14 @@ namespace BeltaVio.Tests
         {
         }
 
-        private App(string folder, string[] settings)
+        /// <summary>A start whose dialogs, the main window's Load's included, get these answers.</summary>
+        public App(string[] answers, string[] settings) : this(Machine.NewFolder(), settings, answers)
         {
+        }
+
+        private App(string folder, string[] settings, params string[] answers)
+        {
+            Answers = new Queue<string>(answers);
             Folder = folder;
             Config = new ConfigFileAccess(Folder + @"\Config.xml");
             Config.setAttribute(ConfigNames.diag_file_loc, Folder);
