@@ -776,14 +776,15 @@ namespace Configure_Fennovik_License_Server
             if (DialogResult.Yes == MessageBox.Show("Fennovik FLEXnet license settings will be removed from your PC.\nDo you want to continue?", this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
                 // One try block covers all six removals, so the first failure skips the remaining
-                // ones. Machine scope normally needs administrator rights.
+                // ones. Machine scope normally needs administrator rights, so the user-scope
+                // removals come first.
                 try
                 {
                     Environment.SetEnvironmentVariable("LMGRD.VELROREN_LICENSE_FILE", null, EnvironmentVariableTarget.User);
-                    Environment.SetEnvironmentVariable("LMGRD.VELROREN_LICENSE_FILE", null, EnvironmentVariableTarget.Machine);
                     Environment.SetEnvironmentVariable("SLBFD_LICENSE_FILE", null, EnvironmentVariableTarget.User);
-                    Environment.SetEnvironmentVariable("SLBFD_LICENSE_FILE", null, EnvironmentVariableTarget.Machine);
                     Environment.SetEnvironmentVariable("SLBSLS_LICENSE_FILE", null, EnvironmentVariableTarget.User);
+                    Environment.SetEnvironmentVariable("LMGRD.VELROREN_LICENSE_FILE", null, EnvironmentVariableTarget.Machine);
+                    Environment.SetEnvironmentVariable("SLBFD_LICENSE_FILE", null, EnvironmentVariableTarget.Machine);
                     Environment.SetEnvironmentVariable("SLBSLS_LICENSE_FILE", null, EnvironmentVariableTarget.Machine);
                 }
                 catch (Exception)
@@ -808,6 +809,7 @@ namespace Configure_Fennovik_License_Server
                     {
                         Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subRootHKCU, true);
                         rk.DeleteValue("LMGRD.VELROREN_LICENSE_FILE");
+                        rk.Close();
                     }
 
                     value = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\" + subRootHKCU, "SLBFD_LICENSE_FILE", null);
@@ -815,6 +817,7 @@ namespace Configure_Fennovik_License_Server
                     {
                         Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subRootHKCU, true);
                         rk.DeleteValue("SLBFD_LICENSE_FILE");
+                        rk.Close();
                     }
 
                     value = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\" + subRootHKCU, "SLBSLS_LICENSE_FILE", null);
@@ -822,6 +825,7 @@ namespace Configure_Fennovik_License_Server
                     {
                         Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subRootHKCU, true);
                         rk.DeleteValue("SLBSLS_LICENSE_FILE");
+                        rk.Close();
                     }
 
                 }
@@ -888,6 +892,7 @@ namespace Configure_Fennovik_License_Server
                     {
                         Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subRootHKCU, true);
                         rk.DeleteValue("LM_LICENSE_FILE");
+                        rk.Close();
                     }
                 }
                 catch (Exception)

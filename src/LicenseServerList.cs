@@ -189,6 +189,7 @@ namespace Configure_Fennovik_License_Server
                         // newest.
                         key.SetValue(regEntryName + i.ToString(), licenseServerList[i]);
                     }
+                    key.Close();
                 }
             }
             catch (Exception exc)
@@ -231,6 +232,7 @@ namespace Configure_Fennovik_License_Server
                         licenseServerList.Add(file);
                         
                     }
+                    key.Close();
                 }                
             }
             catch (Exception exc)

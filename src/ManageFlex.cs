@@ -45,7 +45,8 @@ namespace Configure_Fennovik_License_Server
                 
                 // OpenSubKey returns null when the key is absent. The NullReferenceException that
                 // follows is caught below and leaves the list empty.
-                foreach (String service_name_ in Registry.LocalMachine.OpenSubKey(base_registry_key_, false).GetSubKeyNames())
+                RegistryKey services = Registry.LocalMachine.OpenSubKey(base_registry_key_, false);
+                foreach (String service_name_ in services.GetSubKeyNames())
                 {
                      
                     // Reading Status throws InvalidOperationException when no service of that name
@@ -79,10 +80,12 @@ namespace Configure_Fennovik_License_Server
                             if (servNames != null)
                             {
                                 servNames.DeleteSubKey(service_name_);
+                                servNames.Close();
                             }
                         }
                     }
                 }
+                services.Close();
 
             }
             catch (NullReferenceException)
@@ -159,6 +162,7 @@ namespace Configure_Fennovik_License_Server
                         // Blocks the UI thread until installs.exe exits, so the row is removed
                         // only after the uninstall has finished.
                         proc.WaitForExit();
+                        proc.Dispose();
                         
                         
                         lbFlexServices.Items.RemoveAt(lbFlexServices.SelectedIndex);
@@ -267,6 +271,7 @@ namespace Configure_Fennovik_License_Server
                     log_file_ = RegKey.GetValue(regName).ToString();
                 }
             }
+            RegKey.Close();
 
             datastring = datastring + "The service is called " + service_name_ + Environment.NewLine;
             datastring = datastring + "The following lmgrd is being used " + lmgrd_ + Environment.NewLine;
@@ -280,9 +285,8 @@ namespace Configure_Fennovik_License_Server
                 if (laysout[i].Length != 0)
                 {
                     b = readLicFile(laysout[i]);
+                    datastring += b;
                 }
-
-                datastring += b;
             }
 
             // The 14-digit timestamp is appended directly to the service name, so reports for one

@@ -55,6 +55,8 @@ class ProcessParent
     private static extern bool Process32First([In]IntPtr hSnapshot, [In, Out]PROCESSENTRY32 lppe);
     [DllImport("kernel32", CharSet = CharSet.Auto, SetLastError = true)]
     private static extern bool Process32Next([In]IntPtr hSnapshot, [In, Out]PROCESSENTRY32 lppe);
+    [DllImport("kernel32", SetLastError = true)]
+    private static extern bool CloseHandle([In]IntPtr hObject);
         /*
         code to retrieve child process parent
         param: string child process name
@@ -96,6 +98,10 @@ class ProcessParent
         {
             Console.WriteLine("Process daemon was not running . Exception message: {0}", e.Message);
             return 0;
+        }
+        finally
+        {
+            CloseHandle(hSnap);
         }
         // 0 means no match was found or the snapshot could not be read.
         return 0;

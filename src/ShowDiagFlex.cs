@@ -51,6 +51,7 @@ namespace Configure_Fennovik_License_Server
                     myLog = rkey.GetValue(Valuename).ToString();
                 }
             }
+            rkey.Close();
             DiagInfoBox.Items.Add("The service is called " + service_name_);
             clipboardtxt += "The service is called " + service_name_ + Environment.NewLine;
             DiagInfoBox.Items.Add("The following lmgrd is being used " + myLmgrd);

@@ -1,5 +1,5 @@
-/* Stand-in for the three Toolhelp functions of Windows' kernel32 that ProcessParent calls
- * (CreateToolhelp32Snapshot, Process32First, Process32Next). Built as libkernel32.so beside
+/* Stand-in for the Toolhelp functions of Windows' kernel32 that ProcessParent calls
+ * (CreateToolhelp32Snapshot, Process32First, Process32Next, and CloseHandle for the snapshot). Built as libkernel32.so beside
  * BeltaVio.exe, where Mono finds "kernel32". The snapshot walks /proc and fills PROCESSENTRY32 as
  * ProcessParent marshals it: dwSize, th32ProcessID, th32ParentProcessID and szExeFile, whose
  * buffer is what dwSize leaves after the fixed fields (UTF-16 when it holds 520 characters). */
@@ -93,4 +93,12 @@ int Process32First(void *snapshot, PROCESSENTRY32 *pe)
 int Process32Next(void *snapshot, PROCESSENTRY32 *pe)
 {
     return fill(snapshot, pe);
+}
+
+int CloseHandle(void *snapshot)
+{
+    if (!snapshot || snapshot == (void *)-1)
+        return 0;
+    free(snapshot);
+    return 1;
 }
