@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace Configure_Fennovik_License_Server
 {
-    public static class RichTextBoxExtensions_
+    public static class RichTextBoxExtensions
     {
         /// <summary>
         /// Moves the caret to the end so the font and color apply only to the new text. The color
