@@ -214,19 +214,19 @@ namespace Configure_Fennovik_License_Server
             {
                 try
                 {
-                    String temp_str;
-                    temp_str = vendor_port_textbox.Text.Trim();
-                    int temp_int;
+                    String port_text;
+                    port_text = vendor_port_textbox.Text.Trim();
+                    int port_number;
 
                     // A port is accepted only if it parses as an int and is greater than zero. For
                     // example, " 27001 " is trimmed to "27001" and saved to every license file and
                     // then to the config. Whitespace alone is not "", so it ends up here and is
                     // rejected.
-                    if (Int32.TryParse(temp_str, out temp_int) && temp_int > 0)
+                    if (Int32.TryParse(port_text, out port_number) && port_number > 0)
                     {
                         foreach (LicenseFile l in licensefiles)
                         {
-                            l.write_vendor_port(temp_str);
+                            l.write_vendor_port(port_text);
                             l.saveChanges();
                         }
                         userconfig.setAttribute(ConfigNames.vendor_port_number, vendor_port_textbox.Text.Trim());
@@ -481,7 +481,7 @@ namespace Configure_Fennovik_License_Server
         bool updatecmsticktime()
         {
             //Call constructor
-            Api axCmWaterApi1 = new Api();
+            Api CmApi = new Api();
             HCMSysEntry cmAccessHandle = null;
             HCMSysEntry specificBoxHandle = null;
             CmBoxInfo[] box = new CmBoxInfo[1];
@@ -491,7 +491,7 @@ namespace Configure_Fennovik_License_Server
             // NoUserLimit opens the access without counting against a user limit. The same option
             // is used for each per-box access below.
             ControlAccess.Ctrl = CmAccess.Option.NoUserLimit;
-            cmAccessHandle = axCmWaterApi1.CmAccess(CmAccessOption.Local, ControlAccess);
+            cmAccessHandle = CmApi.CmAccess(CmAccessOption.Local, ControlAccess);
 
             // If a dongle is attached to the computer, access handle is not null.
             if (cmAccessHandle == null)
@@ -500,13 +500,13 @@ namespace Configure_Fennovik_License_Server
             }
 
             // Lets get all the dongles attached to the local computer
-            box = axCmWaterApi1.CmGetBoxes(cmAccessHandle, CmGetBoxesOption.AllPorts);
+            box = CmApi.CmGetBoxes(cmAccessHandle, CmGetBoxesOption.AllPorts);
 
             if (box.Length == 0)
             {
                 // The subsystem access handle must be released on this early return too, not only
                 // at the end of the method.
-                axCmWaterApi1.CmRelease(cmAccessHandle);
+                CmApi.CmRelease(cmAccessHandle);
                 return false;
             }
             else
@@ -519,7 +519,7 @@ namespace Configure_Fennovik_License_Server
                     CmAccessAgain.Ctrl = CmAccess.Option.NoUserLimit;
                     // Each box gets its own access by setting BoxInfo. A box whose access comes
                     // back null is skipped without any message.
-                    specificBoxHandle = axCmWaterApi1.CmAccess(CmAccessOption.Local, CmAccessAgain);
+                    specificBoxHandle = CmApi.CmAccess(CmAccessOption.Local, CmAccessAgain);
                     if (specificBoxHandle != null)
                     {
                         //boolean result to see if update went okay or not
@@ -535,7 +535,7 @@ namespace Configure_Fennovik_License_Server
                             // The servers are tried in order and the first success stops the loop.
                             // If all of them fail, the last error code and text come from the last
                             // server tried.
-                            boolretval = axCmWaterApi1.CmSetCertifiedTimeUpdate(specificBoxHandle, timeservertouse_arry[j]);
+                            boolretval = CmApi.CmSetCertifiedTimeUpdate(specificBoxHandle, timeservertouse_arry[j]);
                             if (boolretval)
                             {
                                 break;
@@ -546,22 +546,22 @@ namespace Configure_Fennovik_License_Server
                         {
                             // One specific CodeMeter error code gets a connection and proxy hint.
                             // Every other code shows the runtime's own error text.
-                            if ((int)axCmWaterApi1.CmGetLastErrorCode() == 118)
+                            if ((int)CmApi.CmGetLastErrorCode() == 118)
                             {
                                 MessageBox.Show("There may be a problem with your internet connection, or your proxy has not been configured. Please contact your IT department to proceed", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                             else
                             {
-                                MessageBox.Show("The CodeMeter software returned the following error: " + axCmWaterApi1.CmGetLastErrorText(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                MessageBox.Show("The CodeMeter software returned the following error: " + CmApi.CmGetLastErrorText(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
 
                         }
                         // Don't forget to release the specimens handle
-                        axCmWaterApi1.CmRelease(specificBoxHandle);
+                        CmApi.CmRelease(specificBoxHandle);
                     }
                 }
             }
-            axCmWaterApi1.CmRelease(cmAccessHandle);
+            CmApi.CmRelease(cmAccessHandle);
 
             // This returns true whenever at least one dongle was enumerated, even if every time
             // update failed. Per-dongle failures are already reported by message box, so false
@@ -594,7 +594,7 @@ namespace Configure_Fennovik_License_Server
                 svcFile = " /U \"" + Application.StartupPath + "\\CodeMeterDetection.exe\"";
             }
 
-            Process PSp = new Process()
+            Process installUtil = new Process()
             {
                 StartInfo = {
                  UseShellExecute      = false,
@@ -603,10 +603,10 @@ namespace Configure_Fennovik_License_Server
                  FileName = filePath,
                  Arguments = svcFile}
             };
-            PSp.Start();
+            installUtil.Start();
             // The redirected output is read to its end, so a full pipe cannot stop the tool.
-            PSp.StandardOutput.ReadToEnd();
-            PSp.WaitForExit();
+            installUtil.StandardOutput.ReadToEnd();
+            installUtil.WaitForExit();
 
             if (cbInstallCodemeterDetector.Checked)
             {
@@ -792,11 +792,11 @@ namespace Configure_Fennovik_License_Server
                     MessageBox.Show("Problem occureded deleting the environment license settings", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
-                const string userRoot = "SOFTWARE\\FLEXlm License Manager";
+                const string flexlmRoot = "SOFTWARE\\FLEXlm License Manager";
                 // A "ProgramFilesDir (x86)" value exists only on 64-bit Windows. In that case the
                 // FLEXlm key is looked up under Wow6432Node.
                 object wow6432 = Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion", "ProgramFilesDir (x86)", null);
-                var subRootHKCU = (wow6432 == null) ? (userRoot) : ("SOFTWARE\\Wow6432Node\\FLEXlm License Manager");
+                var subRootHKLM = (wow6432 == null) ? (flexlmRoot) : ("SOFTWARE\\Wow6432Node\\FLEXlm License Manager");
                 try
                 {
                     // now clean up values in registry 
@@ -804,26 +804,26 @@ namespace Configure_Fennovik_License_Server
 
                     // Registry.GetValue returns null when either the key or the value is missing.
                     // DeleteValue is only reached when the value actually exists.
-                    value = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\" + subRootHKCU, "LMGRD.VELROREN_LICENSE_FILE", null);
+                    value = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\" + subRootHKLM, "LMGRD.VELROREN_LICENSE_FILE", null);
                     if (value != null)
                     {
-                        Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subRootHKCU, true);
+                        Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subRootHKLM, true);
                         rk.DeleteValue("LMGRD.VELROREN_LICENSE_FILE");
                         rk.Close();
                     }
 
-                    value = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\" + subRootHKCU, "SLBFD_LICENSE_FILE", null);
+                    value = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\" + subRootHKLM, "SLBFD_LICENSE_FILE", null);
                     if (value != null)
                     {
-                        Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subRootHKCU, true);
+                        Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subRootHKLM, true);
                         rk.DeleteValue("SLBFD_LICENSE_FILE");
                         rk.Close();
                     }
 
-                    value = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\" + subRootHKCU, "SLBSLS_LICENSE_FILE", null);
+                    value = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\" + subRootHKLM, "SLBSLS_LICENSE_FILE", null);
                     if (value != null)
                     {
-                        Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subRootHKCU, true);
+                        Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subRootHKLM, true);
                         rk.DeleteValue("SLBSLS_LICENSE_FILE");
                         rk.Close();
                     }
@@ -869,9 +869,9 @@ namespace Configure_Fennovik_License_Server
         
         private void doworkLM()
         {
-            const string userRoot = "SOFTWARE\\FLEXlm License Manager";
+            const string flexlmRoot = "SOFTWARE\\FLEXlm License Manager";
             object wow6432 = Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion", "ProgramFilesDir (x86)", null);
-            var subRootHKCU = (wow6432 == null) ? (userRoot) : ("SOFTWARE\\Wow6432Node\\FLEXlm License Manager");
+            var subRootHKLM = (wow6432 == null) ? (flexlmRoot) : ("SOFTWARE\\Wow6432Node\\FLEXlm License Manager");
 
             if (DialogResult.Yes == MessageBox.Show("LM_LICENSE_FILE FlexNet license settings will be removed from your PC.This may affect any non Fennovik applications that use FlexNet on  your machine.\nDo you want to continue?", this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
@@ -887,10 +887,10 @@ namespace Configure_Fennovik_License_Server
                 try
                 {
                     object value;
-                    value = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\" + subRootHKCU, "LM_LICENSE_FILE", null);
+                    value = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\" + subRootHKLM, "LM_LICENSE_FILE", null);
                     if (value != null)
                     {
-                        Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subRootHKCU, true);
+                        Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subRootHKLM, true);
                         rk.DeleteValue("LM_LICENSE_FILE");
                         rk.Close();
                     }

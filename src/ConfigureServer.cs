@@ -1352,11 +1352,11 @@ namespace Configure_Fennovik_License_Server
 
                                     if (iline.StartsWith("SET LM_LICENSE_FILE"))
                                     {
-                                        int pos2 = iline.IndexOf("=");
+                                        int pos = iline.IndexOf("=");
                                         // Everything after the first '=' is kept: "SET
                                         // LM_LICENSE_FILE=C:\lic\a.lic;27000@srv" gives
                                         // "C:\lic\a.lic;27000@srv".
-                                        LM_LICENSE_FILE = iline.Substring(pos2 + 1);
+                                        LM_LICENSE_FILE = iline.Substring(pos + 1);
                                     }
                                 }
                                 file.Close();
@@ -1443,19 +1443,20 @@ namespace Configure_Fennovik_License_Server
 
             try
             {
-                RegistryKey LS_HOME = Registry.LocalMachine;
+                RegistryKey softwareRootLicenseServer = Registry.LocalMachine;
                 // Ex: HKEY_LOCAL_MACHINE\SOFTWARE\FLEXlm License Manager
                 var registryPathFragment = base_registry_key_.Split('\\');
                 registryPathFragment[0] = "";
                 string basePath = String.Join("\\", registryPathFragment).TrimStart('\\');
-                LS_HOME = LS_HOME.OpenSubKey(basePath, false);
-                // A missing base key leaves LS_HOME null here. The NullReferenceException that
-                // follows is caught below and leads to the legacy-process check.
-                string[] subKeyNames2 = LS_HOME.GetSubKeyNames();
+                softwareRootLicenseServer = softwareRootLicenseServer.OpenSubKey(basePath, false);
+                // A missing base key leaves softwareRootLicenseServer null here. The
+                // NullReferenceException that follows is caught below and leads to the
+                // legacy-process check.
+                string[] subKeyNames = softwareRootLicenseServer.GetSubKeyNames();
                 string lic_files_chk = "";
 
 
-                foreach (string s_name in subKeyNames2)
+                foreach (string s_name in subKeyNames)
                 {
                     // Reset for each service. allServerVELROREN stays true while no file reports
                     // NonVELRORENDaemon, which includes a service with no license files at all.
@@ -1470,15 +1471,15 @@ namespace Configure_Fennovik_License_Server
                             if (exsting_service.Status == ServiceControllerStatus.Running)
                             {
                                 logger_.AppendLogEntry(LogMessageType.INFO, "The following service " + s_name + " is running on your machine and is using the following license files:");
-                                RegistryKey LS_HOME2 = Registry.LocalMachine;
-                                LS_HOME2 = LS_HOME2.OpenSubKey(basePath + "\\" + s_name, false);
+                                RegistryKey serviceKey = Registry.LocalMachine;
+                                serviceKey = serviceKey.OpenSubKey(basePath + "\\" + s_name, false);
 
-                                String[] valueNames2 = LS_HOME2.GetValueNames();
-                                foreach (string v1 in valueNames2)
+                                String[] valueNames = serviceKey.GetValueNames();
+                                foreach (string valueName in valueNames)
                                 {
-                                    if (v1 == "License")
+                                    if (valueName == "License")
                                     {
-                                        lic_files_chk = LS_HOME2.GetValue(v1).ToString();
+                                        lic_files_chk = serviceKey.GetValue(valueName).ToString();
                                     }
                                 }
 
@@ -1614,11 +1615,11 @@ namespace Configure_Fennovik_License_Server
                             // service that is not installed.
                             if (adminUser)
                             {
-                                RegistryKey LS_HOME22 = Registry.LocalMachine;
-                                LS_HOME22 = LS_HOME22.OpenSubKey(basePath, true);
-                                if (LS_HOME22 != null)
+                                RegistryKey writableRoot = Registry.LocalMachine;
+                                writableRoot = writableRoot.OpenSubKey(basePath, true);
+                                if (writableRoot != null)
                                 {
-                                    LS_HOME22.DeleteSubKey(s_name);
+                                    writableRoot.DeleteSubKey(s_name);
                                 }
                             }
                         }
@@ -1722,22 +1723,22 @@ namespace Configure_Fennovik_License_Server
                 sr.Close();
                 sr.Dispose();
                 var fi = new System.IO.FileInfo(fn);
-                string t = System.DateTime.Now.ToString("yyyyMMddHHmmss");
+                string timestamp = System.DateTime.Now.ToString("yyyyMMddHHmmss");
                 // Backup name: "C:\ecl\home\$eclrc.bat" becomes "C:\ecl\home\$eclrc." after
                 // ChangeExtension. Its last segment "$eclrc." turns into "$eclrc-" when dots
                 // become '-'. A yyyyMMddHHmmss stamp and ".BAK" are then appended.
-                String gg = System.IO.Path.ChangeExtension(fn, "");
-                String[] bb = gg.Split(System.IO.Path.DirectorySeparatorChar);
-                gg = bb[bb.Length - 1].Replace(".", "-");
+                String backupName = System.IO.Path.ChangeExtension(fn, "");
+                String[] pathParts = backupName.Split(System.IO.Path.DirectorySeparatorChar);
+                backupName = pathParts[pathParts.Length - 1].Replace(".", "-");
                 // The target has no directory part, so MoveTo resolves it against the process's
                 // current directory.
-                fi.MoveTo(gg + t + ".BAK");
-                logger_.AppendLogEntry(LogMessageType.INFO, "The backup of this file is called : " + gg + t + ".BAK");
+                fi.MoveTo(backupName + timestamp + ".BAK");
+                logger_.AppendLogEntry(LogMessageType.INFO, "The backup of this file is called : " + backupName + timestamp + ".BAK");
 
-                System.IO.StreamWriter sw4 = System.IO.File.CreateText(fn);
-                sw4.Write(s.ToString());
-                sw4.Close();
-                sw4.Dispose();
+                System.IO.StreamWriter sw = System.IO.File.CreateText(fn);
+                sw.Write(s.ToString());
+                sw.Close();
+                sw.Dispose();
                 return true;
             }
             catch (System.UnauthorizedAccessException)
@@ -1851,8 +1852,8 @@ namespace Configure_Fennovik_License_Server
         // Displays the machine information page when the user selects "File" -> "Machine Information"
         private void machineInformationToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            var twoColoursBackground = new CMInfo();
-            twoColoursBackground.ShowDialog();
+            var machineInformation = new CMInfo();
+            machineInformation.ShowDialog();
         }
 
         //adds the local server url for the given port to the server list and shows the port number
@@ -2600,11 +2601,11 @@ namespace Configure_Fennovik_License_Server
                 {
                     if (configFileAccess_.getAttribute(ConfigNames.file_location_type) == "folder")
                     {
-                        String temp1;
+                        String selectedFolder;
                         // With nothing selected, SelectedIndex is -1 and this indexer throws
                         // ArgumentOutOfRangeException, which leads to the "nothing selected"
                         // message below.
-                        temp1 = lbLicenseFiles.Items[lbLicenseFiles.SelectedIndex].ToString();
+                        selectedFolder = lbLicenseFiles.Items[lbLicenseFiles.SelectedIndex].ToString();
                         // Folder mode has a single entry, so every parsed file goes with it.
                         listoflicensefiles.Clear();
                     }
@@ -2834,10 +2835,10 @@ namespace Configure_Fennovik_License_Server
         //opens diagnostics.html
         private void Diagnostics_Click(object sender, EventArgs e)
         {
-            ShowDiag test = new ShowDiag(logger_, configFileAccess_, "diagnostics");
+            ShowDiag diagnostics = new ShowDiag(logger_, configFileAccess_, "diagnostics");
 
-            test.Text = @"Diagnostics";
-            test.ShowDialog();
+            diagnostics.Text = @"Diagnostics";
+            diagnostics.ShowDialog();
         }
 
         //saves service state
@@ -2861,7 +2862,7 @@ namespace Configure_Fennovik_License_Server
                 cmdTool = System.Environment.GetEnvironmentVariable("SystemRoot") + @"\Microsoft.NET\Framework\v4.0.30319\InstallUtil.exe";
                 cmdToolArg = " /U \"" + System.Windows.Forms.Application.StartupPath + @"\CodeMeterDetection.exe" + "\"";
 
-                Process CMInfo = new Process
+                Process installUtil = new Process
                 {
                     StartInfo =
                     {
@@ -2872,8 +2873,8 @@ namespace Configure_Fennovik_License_Server
                         Arguments = cmdToolArg
                     }
                 };
-                CMInfo.Start();
-                CMInfo.WaitForExit();
+                installUtil.Start();
+                installUtil.WaitForExit();
             }
             btnApply.Enabled = true;
             startup_changed_ = true;
@@ -3210,10 +3211,10 @@ namespace Configure_Fennovik_License_Server
                     lmstatresult = lmutil_stat.StandardOutput.ReadToEnd();
                     lmutil_stat.WaitForExit();
 
-                    String[] statelements2 = lmstatresult.Split('\n');
-                    foreach (String iline2 in statelements2)
+                    String[] diagelements = lmstatresult.Split('\n');
+                    foreach (String diagline in diagelements)
                     {
-                        status_diag.AppendLogEntry(LogMessageType.INFO, iline2.Trim());
+                        status_diag.AppendLogEntry(LogMessageType.INFO, diagline.Trim());
 
                     }
                 }
@@ -3225,9 +3226,9 @@ namespace Configure_Fennovik_License_Server
             }
 
             Cursor.Current = Cursors.Default;
-            ShowDiag test = new ShowDiag(status_diag, configFileAccess_, "status");
-            test.Text = @"Status";
-            test.ShowDialog();
+            ShowDiag status = new ShowDiag(status_diag, configFileAccess_, "status");
+            status.Text = @"Status";
+            status.ShowDialog();
         }
 
 
@@ -3437,9 +3438,9 @@ namespace Configure_Fennovik_License_Server
 
                     if (DialogResult.Yes == MessageBox.Show("This " + servertype + " could not start. For further details as to why the " + servertype + " failed to start, please check the following file: " + log_file_name_ + "\nWould you like to view this file?", this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                     {
-                        ShowDiag test = new ShowDiag(logger_, configFileAccess_, "diagnostics");
+                        ShowDiag diagnostics = new ShowDiag(logger_, configFileAccess_, "diagnostics");
 
-                        test.ShowDialog();
+                        diagnostics.ShowDialog();
 
                     }
                 }

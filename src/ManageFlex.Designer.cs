@@ -72,7 +72,7 @@ namespace Configure_Fennovik_License_Server
             this.MaximumSize = new System.Drawing.Size(300, 170);
             this.Name = "ManageFlex";
             this.Text = "Manage flex services";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.ManageFlex_Load);
             this.ResumeLayout(false);
         }
 

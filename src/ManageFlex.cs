@@ -22,7 +22,7 @@ namespace Configure_Fennovik_License_Server
             InitializeComponent();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void ManageFlex_Load(object sender, EventArgs e)
         {
             
             if (new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator))
@@ -192,8 +192,8 @@ namespace Configure_Fennovik_License_Server
 
             if (service_name_ != "")
             {
-                ShowDiagFlex ff = new ShowDiagFlex(service_name_, base_registry_key_ + "\\" + lbFlexServices.GetItemText(lbFlexServices.SelectedItem));
-                ff.ShowDialog();
+                ShowDiagFlex details = new ShowDiagFlex(service_name_, base_registry_key_ + "\\" + lbFlexServices.GetItemText(lbFlexServices.SelectedItem));
+                details.ShowDialog();
             }
 
             else
@@ -278,13 +278,13 @@ namespace Configure_Fennovik_License_Server
             datastring = datastring + "The log file is located here " + log_file_ + Environment.NewLine;
             // License may hold several paths separated by ';'. Each non-empty part is read as a
             // license file.
-            String[] laysout = (lic_path_.Split(';'));
-            for (int i = 0; i < laysout.Length; i++)
+            String[] lic_paths = (lic_path_.Split(';'));
+            for (int i = 0; i < lic_paths.Length; i++)
             {
                 
-                if (laysout[i].Length != 0)
+                if (lic_paths[i].Length != 0)
                 {
-                    b = readLicFile(laysout[i]);
+                    b = readLicFile(lic_paths[i]);
                     datastring += b;
                 }
             }
@@ -292,11 +292,11 @@ namespace Configure_Fennovik_License_Server
             // The 14-digit timestamp is appended directly to the service name, so reports for one
             // service differ as long as they are at least a second apart.
             String DateVal = DateTime.Now.ToString("yyyyMMddHHmmss");
-            FileStream ff = new FileStream(Application.StartupPath + "\\" + service_name_ + DateVal + ".txt", FileMode.OpenOrCreate, FileAccess.Write);
-            StreamWriter ss = new StreamWriter(ff);
-            ss.Write(datastring);
-            ss.Close();
-            ff.Close();
+            FileStream fs = new FileStream(Application.StartupPath + "\\" + service_name_ + DateVal + ".txt", FileMode.OpenOrCreate, FileAccess.Write);
+            StreamWriter sw = new StreamWriter(fs);
+            sw.Write(datastring);
+            sw.Close();
+            fs.Close();
             
 
         }
