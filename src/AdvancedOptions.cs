@@ -214,8 +214,7 @@ namespace Configure_Fennovik_License_Server
             {
                 try
                 {
-                    String port_text;
-                    port_text = vendor_port_textbox.Text.Trim();
+                    String port_text = vendor_port_textbox.Text.Trim();
                     int port_number;
 
                     // A port is accepted only if it parses as an int and is greater than zero. For

@@ -68,8 +68,7 @@ namespace Configure_Fennovik_License_Server
             catch (FileNotFoundException)
             {
                 // no config file available, let's create one...
-                XmlDeclaration xmldecl;
-                xmldecl = xmldoc.CreateXmlDeclaration("1.0", "utf-8", null);
+                XmlDeclaration xmldecl = xmldoc.CreateXmlDeclaration("1.0", "utf-8", null);
 
                 XmlElement root = xmldoc.CreateElement("Properties");
 
@@ -168,7 +167,6 @@ namespace Configure_Fennovik_License_Server
         /// </summary>
         private void setAttribute(string name, string[] value)
         {
-            XmlNodeList nodeList = xmldoc.GetElementsByTagName(name);
             foreach (string e in value)
             {
                 if (e != "")

@@ -240,7 +240,6 @@ namespace Configure_Fennovik_License_Server
                 // Looks for a subkey named service_name_, ignoring case as registry names do, under
                 // the base key. A missing base key returns false; any other failure is shown and
                 // also returns false.
-                RegistryKey softwareRootLicenseServer = Registry.LocalMachine;
                 // Ex: HKEY_LOCAL_MACHINE\SOFTWARE\FLEXlm License Manager
                 var registryPathFragment = base_registry_key_.Split('\\');
                 // Split at '\', not at Path.DirectorySeparatorChar, which is '/' under Mono. The
@@ -249,7 +248,7 @@ namespace Configure_Fennovik_License_Server
                 // then "SOFTWARE\X".
                 registryPathFragment[0] = "";
                 string basePath = String.Join("\\", registryPathFragment).TrimStart('\\');
-                softwareRootLicenseServer = softwareRootLicenseServer.OpenSubKey(basePath, false);
+                RegistryKey softwareRootLicenseServer = Registry.LocalMachine.OpenSubKey(basePath, false);
 
                 if (softwareRootLicenseServer == null)
                 {
@@ -574,7 +573,7 @@ namespace Configure_Fennovik_License_Server
             }
             if (lbLicenseFiles.Items.Count != 0)
             {
-                license_files += (String)lbLicenseFiles.Items[lbLicenseFiles.Items.Count - 1];
+                license_files += lbLicenseFiles.Items[lbLicenseFiles.Items.Count - 1];
             }
             String lmgrdCmd = System.Windows.Forms.Application.StartupPath + @"\lmgrd";
             String lmgrdCmdArgs = "";
@@ -1143,7 +1142,7 @@ namespace Configure_Fennovik_License_Server
             }
             if (lbLicenseFiles.Items.Count != 0)
             {
-                license_files += (String)lbLicenseFiles.Items[lbLicenseFiles.Items.Count - 1];
+                license_files += lbLicenseFiles.Items[lbLicenseFiles.Items.Count - 1];
             }
 
             try
@@ -1443,12 +1442,11 @@ namespace Configure_Fennovik_License_Server
 
             try
             {
-                RegistryKey softwareRootLicenseServer = Registry.LocalMachine;
                 // Ex: HKEY_LOCAL_MACHINE\SOFTWARE\FLEXlm License Manager
                 var registryPathFragment = base_registry_key_.Split('\\');
                 registryPathFragment[0] = "";
                 string basePath = String.Join("\\", registryPathFragment).TrimStart('\\');
-                softwareRootLicenseServer = softwareRootLicenseServer.OpenSubKey(basePath, false);
+                RegistryKey softwareRootLicenseServer = Registry.LocalMachine.OpenSubKey(basePath, false);
                 // A missing base key leaves softwareRootLicenseServer null here. The
                 // NullReferenceException that follows is caught below and leads to the
                 // legacy-process check.
@@ -1471,8 +1469,7 @@ namespace Configure_Fennovik_License_Server
                             if (exsting_service.Status == ServiceControllerStatus.Running)
                             {
                                 logger_.AppendLogEntry(LogMessageType.INFO, "The following service " + s_name + " is running on your machine and is using the following license files:");
-                                RegistryKey serviceKey = Registry.LocalMachine;
-                                serviceKey = serviceKey.OpenSubKey(basePath + "\\" + s_name, false);
+                                RegistryKey serviceKey = Registry.LocalMachine.OpenSubKey(basePath + "\\" + s_name, false);
 
                                 String[] valueNames = serviceKey.GetValueNames();
                                 foreach (string valueName in valueNames)
@@ -1615,8 +1612,7 @@ namespace Configure_Fennovik_License_Server
                             // service that is not installed.
                             if (adminUser)
                             {
-                                RegistryKey writableRoot = Registry.LocalMachine;
-                                writableRoot = writableRoot.OpenSubKey(basePath, true);
+                                RegistryKey writableRoot = Registry.LocalMachine.OpenSubKey(basePath, true);
                                 if (writableRoot != null)
                                 {
                                     writableRoot.DeleteSubKey(s_name);
@@ -1736,7 +1732,7 @@ namespace Configure_Fennovik_License_Server
                 logger_.AppendLogEntry(LogMessageType.INFO, "The backup of this file is called : " + backupName + timestamp + ".BAK");
 
                 System.IO.StreamWriter sw = System.IO.File.CreateText(fn);
-                sw.Write(s.ToString());
+                sw.Write(s);
                 sw.Close();
                 sw.Dispose();
                 return true;
@@ -1883,7 +1879,7 @@ namespace Configure_Fennovik_License_Server
                 }
             }
 
-            if (port.ToString() == "0")
+            if (port == 0)
             {
                 tbPortNum.Text = "Automatic";
             }
@@ -1988,7 +1984,7 @@ namespace Configure_Fennovik_License_Server
                     // logged per file.
                     if (versionInfo.ProductVersion != null)
                     {
-                        logger_.AppendLogEntry(LogMessageType.INFO, @"The version of " + fileName + " is " + versionInfo.ProductVersion.ToString() + " The modified date is " + File.GetLastWriteTime(Application.StartupPath + @"\" + fileName));
+                        logger_.AppendLogEntry(LogMessageType.INFO, @"The version of " + fileName + " is " + versionInfo.ProductVersion + " The modified date is " + File.GetLastWriteTime(Application.StartupPath + @"\" + fileName));
                     }
                     else
                     {
@@ -2025,7 +2021,7 @@ namespace Configure_Fennovik_License_Server
             {
                 if (adapter.NetworkInterfaceType.ToString() == "Ethernet")
                 {
-                    interfacenames = interfacenames + adapter.Description.ToString() + " ";
+                    interfacenames = interfacenames + adapter.Description + " ";
                     if (interfacenames.Contains("MS TCP Loopback interface"))
                         return;
                     interfacenames = interfacenames + adapter.GetPhysicalAddress().ToString() + " ";  //network card address
@@ -2601,11 +2597,10 @@ namespace Configure_Fennovik_License_Server
                 {
                     if (configFileAccess_.getAttribute(ConfigNames.file_location_type) == "folder")
                     {
-                        String selectedFolder;
                         // With nothing selected, SelectedIndex is -1 and this indexer throws
                         // ArgumentOutOfRangeException, which leads to the "nothing selected"
                         // message below.
-                        selectedFolder = lbLicenseFiles.Items[lbLicenseFiles.SelectedIndex].ToString();
+                        String selectedFolder = lbLicenseFiles.Items[lbLicenseFiles.SelectedIndex].ToString();
                         // Folder mode has a single entry, so every parsed file goes with it.
                         listoflicensefiles.Clear();
                     }
@@ -2683,7 +2678,7 @@ namespace Configure_Fennovik_License_Server
             }
             if (lbLicenseFiles.Items.Count != 0)
             {
-                license_files += (String)lbLicenseFiles.Items[lbLicenseFiles.Items.Count - 1];
+                license_files += lbLicenseFiles.Items[lbLicenseFiles.Items.Count - 1];
             }
 
             // Prevent the license server from launching in the windows error state, which occurs when there is not enough space to store the license files in the command line
@@ -2743,7 +2738,7 @@ namespace Configure_Fennovik_License_Server
             // process, even with the box checked.
             if (cbConfigureAsService.Checked && adminUser)
             {
-                ServiceController service_sta = new ServiceController("Fennovik License Server");
+                ServiceController service_sta = new ServiceController(service_name_);
                 // Check to see if it is installed and running
 
                 try
@@ -2811,7 +2806,7 @@ namespace Configure_Fennovik_License_Server
             }
             if (lbLicenseFiles.Items.Count != 0)
             {
-                license_files += (String)lbLicenseFiles.Items[lbLicenseFiles.Items.Count - 1];
+                license_files += lbLicenseFiles.Items[lbLicenseFiles.Items.Count - 1];
             }
 
             String lmutilCmd = System.Windows.Forms.Application.StartupPath + @"\lmutil";
@@ -2937,8 +2932,7 @@ namespace Configure_Fennovik_License_Server
             if (sel_index != 0 && sel_index != -1)
             {
                 String temp = lbLicensePaths.SelectedItem.ToString();
-                String temp2 = lbLicensePaths.Items[sel_index - 1].ToString();
-                lbLicensePaths.Items[sel_index] = temp2;
+                lbLicensePaths.Items[sel_index] = lbLicensePaths.Items[sel_index - 1].ToString();
                 lbLicensePaths.Items[sel_index - 1] = temp;
                 // SetSelected raises SelectedIndexChanged, which keeps the move and remove buttons
                 // enabled.
@@ -2955,8 +2949,7 @@ namespace Configure_Fennovik_License_Server
             if (sel_index != (lbLicensePaths.Items.Count - 1) && sel_index != -1)
             {
                 String temp = lbLicensePaths.SelectedItem.ToString();
-                String temp2 = lbLicensePaths.Items[sel_index + 1].ToString();
-                lbLicensePaths.Items[sel_index] = temp2;
+                lbLicensePaths.Items[sel_index] = lbLicensePaths.Items[sel_index + 1].ToString();
                 lbLicensePaths.Items[sel_index + 1] = temp;
                 lbLicensePaths.SetSelected(sel_index + 1, true);
                 env_changed_ = true;
@@ -3037,7 +3030,7 @@ namespace Configure_Fennovik_License_Server
             if (port_changed_)
             {
                 tbPortNum.Text = tbPortNum.Text.Trim();
-                if (tbPortNum.Text.ToString() == @"Automatic")
+                if (tbPortNum.Text == @"Automatic")
                 {
                     port_changed_ = false;
                 }
@@ -3047,7 +3040,7 @@ namespace Configure_Fennovik_License_Server
                     {
                         // A value that is not a number lands in the FormatException handler below.
                         // "Automatic" never reaches this point and keeps the current port.
-                        portNum = int.Parse(tbPortNum.Text.ToString());
+                        portNum = int.Parse(tbPortNum.Text);
 
                         // Ports up to 1024 are refused; 1025 is the lowest accepted.
                         if (portNum > 1024)

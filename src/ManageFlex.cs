@@ -75,8 +75,7 @@ namespace Configure_Fennovik_License_Server
                         // administrators, because the key must be opened writable.
                         if (adminUser == true)
                         {
-                            RegistryKey servNames = Registry.LocalMachine;
-                            servNames = servNames.OpenSubKey(base_registry_key_, true);
+                            RegistryKey servNames = Registry.LocalMachine.OpenSubKey(base_registry_key_, true);
                             if (servNames != null)
                             {
                                 servNames.DeleteSubKey(service_name_);
@@ -186,9 +185,8 @@ namespace Configure_Fennovik_License_Server
 
         private void btnDetails_Click(object sender, EventArgs e)
         {
-            String service_name_ = "";
             // With nothing selected, .NET's GetItemText(null) gives "" but Mono's throws.
-            service_name_ = lbFlexServices.GetItemText(lbFlexServices.SelectedItem ?? "");
+            String service_name_ = lbFlexServices.GetItemText(lbFlexServices.SelectedItem ?? "");
 
             if (service_name_ != "")
             {
@@ -241,14 +239,11 @@ namespace Configure_Fennovik_License_Server
         private void writeFile(String service_name_, String reg2check)
         {
             String datastring = "";
-            String b = "";
 
             String lic_path_ = "";
             String lmgrd_ = "";
             String log_file_ = "";
-            RegistryKey RegKey = Registry.LocalMachine;
-
-            RegKey = RegKey.OpenSubKey(reg2check, false);
+            RegistryKey RegKey = Registry.LocalMachine.OpenSubKey(reg2check, false);
             foreach (String regName in RegKey.GetValueNames())
             {
                 
@@ -284,8 +279,7 @@ namespace Configure_Fennovik_License_Server
                 
                 if (lic_paths[i].Length != 0)
                 {
-                    b = readLicFile(lic_paths[i]);
-                    datastring += b;
+                    datastring += readLicFile(lic_paths[i]);
                 }
             }
 

@@ -34,8 +34,7 @@ namespace Configure_Fennovik_License_Server
 			string myLicense = "";
 			string myLog = "";
 
-            RegistryKey rkey = Registry.LocalMachine;
-            rkey = rkey.OpenSubKey(reg2check);
+            RegistryKey rkey = Registry.LocalMachine.OpenSubKey(reg2check);
             foreach (string Valuename in rkey.GetValueNames())
             {
                 if (Valuename == "Lmgrd")
